@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ColorInfo
+{
+    public ColorType colorType;
+    public int price;
+}

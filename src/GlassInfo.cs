@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class GlassInfo
+{
+    public GlassType glassType;
+    public int price;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class HatInfo
+{
+    public HatType hatType;
+    public int price;
+}

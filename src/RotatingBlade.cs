@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RotatingBlade : MonoBehaviour
+{
+    [SerializeField] bool clockwise;
+
+    void Update() {
+        if(clockwise) {
+            transform.Rotate(Vector3.forward * -10f);
+        }
+        else {
+            transform.Rotate(Vector3.forward * 10f);
+        }
+    }
+}

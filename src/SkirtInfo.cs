@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class SkirtInfo
+{
+    public SkirtType skirtType;
+    public int price;
+}

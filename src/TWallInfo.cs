@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class TWallInfo
+{
+    public TWallType wallType;
+    public int price;
+}

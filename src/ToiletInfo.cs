@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ToiletInfo
+{
+    public ToiletType toiletType;
+    public int price;
+}
