@@ -4,26 +4,26 @@ using UnityEngine;
 public enum SkirtType
 {
     Default,
-    Skirt_1,
-    Skirt_2,
-    Skirt_3,
-    Skirt_4,
-    Skirt_5,
-    Skirt_6,
-    Skirt_7,
-    Skirt_8,
-    Skirt_9,
-    Skirt_10,
-    Skirt_11,
-    Skirt_12,
-    Skirt_13,
-    Skirt_14,
-    Skirt_15,
-    Skirt_16,
-    Skirt_17,
-    Skirt_18,
-    Skirt_19,
-    Skirt_20,
+    Outwear_1,
+    Outwear_2,
+    Outwear_3,
+    Outwear_4,
+    Outwear_5,
+    Outwear_6,
+    Outwear_7,
+    Outwear_8,
+    Outwear_9,
+    Outwear_10,
+    Outwear_11,
+    Outwear_12,
+    Outwear_13,
+    Outwear_14,
+    Outwear_15,
+    Outwear_16,
+    Outwear_17,
+    Outwear_18,
+    Outwear_19,
+    Outwear_20,
 
     
 
@@ -223,40 +223,6 @@ public enum BWallType
     Wall_10
 }
 
-public enum FoodType
-{
-    Food_1,
-    Food_2,
-    Food_3,
-    Food_4,
-    Food_5,
-    Food_6,
-    Food_7,
-    Food_8,
-    Food_9,
-    Food_10,
-    Food_11,
-    Food_12,
-    Food_13,
-    Food_14,
-    Food_15,
-    Food_16,
-    Food_17,
-    Food_18,
-    Food_19,
-    Food_20,
-    Food_21,
-    Food_22,
-    Food_23,
-    Food_24,
-    Food_25,
-    Food_26,
-    Food_27,
-    Food_28,
-    Food_29,
-    Food_30,
-}
-
 public enum MiniGamesNames
 {
     MiniGame_Spikes,
@@ -270,4 +236,96 @@ public enum BladeType
     horizontal,
     vertical,
     diagonal
+}
+
+public enum WindowType
+{
+    Default,
+    Window_1,
+    Window_2,
+    Window_3,
+    Window_4,
+    Window_5,
+    Window_6,
+    Window_7,
+    Window_8,
+    Window_9,
+    Window_10
+}
+
+public enum TFloorType
+{
+    Default,
+    Floor_1,
+    Floor_2,
+    Floor_3,
+    Floor_4,
+    Floor_5,
+    Floor_6,
+    Floor_7,
+    Floor_8,
+    Floor_9,
+    Floor_10
+}
+
+public enum ToiletType
+{
+    Default,
+    Toilet_1,
+    Toilet_2,
+    Toilet_3,
+    Toilet_4,
+    Toilet_5,
+    Toilet_6,
+    Toilet_7,
+    Toilet_8,
+    Toilet_9,
+    Toilet_10
+}
+
+public enum TWallType
+{
+    Default,
+    Wall_1,
+    Wall_2,
+    Wall_3,
+    Wall_4,
+    Wall_5,
+    Wall_6,
+    Wall_7,
+    Wall_8,
+    Wall_9,
+    Wall_10
+}
+
+public enum PillowType
+{
+    Default,
+    Pillow_1,
+    Pillow_2,
+    Pillow_3,
+    Pillow_4,
+    Pillow_5,
+    Pillow_6,
+    Pillow_7,
+    Pillow_8,
+    Pillow_9,
+    Pillow_10
+}
+
+public enum SceneNames
+{
+    MainScene,
+    LevelUpScene,
+    WardrobeScene,
+    WardrobeRoomsScene_Kitchen,
+    WardrobeRoomsScene_Toilet,
+    WardrobeRoomsScene_Bedroom,
+    BirthScene
+}
+
+public enum BedroomGO
+{
+    DayBedroom,
+    NightBedroom
 }

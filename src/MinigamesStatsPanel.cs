@@ -1,5 +1,5 @@
 /*
- * Shows the stored user_name and a coin count. TotalCoins keeps the number only as label text and
+ * Shows the stored NAME and a coin count. TotalCoins keeps the number only as label text and
  * parses it back when read.
  */
 using UnityEngine;
@@ -31,6 +31,6 @@ public class MinigamesStatsPanel : MonoBehaviour
 
     void InitializeStats()
     {
-        moyName.text = PlayerPrefs.GetString("user_name");
+        moyName.text = PlayerPrefs.GetString("NAME");
     }
 }
