@@ -74,7 +74,8 @@ namespace UnityEngine
             this.name = name;
             order = Engine.nextOrder++;
             Engine.objects.Add(this);
-            transform = AddComponent<RectTransform>();
+            transform = new RectTransform { gameObject = this, awake = true };
+            components.Add(transform);
         }
 
         public bool activeSelf => activeSelf_;
@@ -536,7 +537,7 @@ namespace UnityEngine
         {
             for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
+                    if (!f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
                         f.SetValue(to, Remap(f.GetValue(from), map));
         }
 

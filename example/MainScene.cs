@@ -1,0 +1,190 @@
+/*
+ * Scene data, not project code: MainScene's objects and serialized fields as the scene file would
+ * set them, for Host to load. TimeManager and BedroomManager come first, as the project's script
+ * execution order puts them before MainNeedsManager and AnimationsManager.
+ */
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class MainScene
+{
+    public static GameObject Pet, Sponge, SpongeTip, Shower, ShowerTip, TableFood, Bubble, Drop;
+
+    public static GameObject Obj(string name, GameObject parent = null, bool active = true)
+    {
+        GameObject go = Host.Make(name, parent);
+        go.SetActive(active);
+        return go;
+    }
+
+    public static T Ui<T>(string name, GameObject parent = null) where T : Component => Obj(name, parent).Add<T>();
+
+    public static Button Btn(string name, GameObject parent = null)
+    {
+        GameObject go = Obj(name, parent);
+        go.Add<Image>();
+        return go.Add<Button>();
+    }
+
+    public static Sprite Art(string name) => new Sprite { name = name };
+
+    public static T Sound<T>(this T component, params string[] clips) where T : Component
+    {
+        component.gameObject.Add<AudioSource>();
+        foreach (string clip in clips)
+            component.Set(clip, new AudioClip { name = clip });
+        return component;
+    }
+
+    public static void Build()
+    {
+        GameObject canvas = Obj("Canvas");
+        Obj("Main Camera").Add<Camera>().tag = "MainCamera";
+
+        Obj("TimeManager").Add<TimeManager>();
+        GameObject day = Obj("DayBedroom", canvas), night = Obj("NightBedroom", canvas);
+        Obj("RoomTransitionManager").Add<RoomTransitionManager>()
+            .Set("dirtObjects", Obj("Dirt", canvas, false)).Set("rooms", new[] { day, night });
+
+        Obj("BedroomManager").Add<BedroomManager>()
+            .Set("panelNight", Obj("PanelNight", canvas, false))
+            .Set("disableLight", Btn("Button_LightOff", night)).Set("enableLight", Btn("Button_LightOn", night))
+            .Set("zzzObjects", Obj("Zzz", night, false)).Set("switcher", Obj("Switcher", night).Add<Animator>())
+            .Set("sleepSound", Obj("SleepSound", night, false));
+        GameObject zzzPrefab = Host.Prefab("Zzz", z => z.Add<Image>());
+        zzzPrefab.Add<ZzzBehavior>().speed = 0.05f;
+        Obj("BedroomZzzManager").Add<BedroomZzzManager>().Set("prefabZzz", zzzPrefab)
+            .Set("spawnPoint", Obj("ZzzSpawn", night).transform).Set("zzzParent", Find<BedroomManager>().Get("zzzObjects"))
+            .Set("aimPoint", Obj("ZzzAim", night).transform);
+
+        Pet = Obj("Pet");
+        Pet.tag = "Player";
+        Pet.Add<BoxCollider2D>();
+        Pet.Add<BoxCollider>();
+        Pet.Add<Renderer>();
+        Animator petAnimator = Pet.Add<Animator>();
+
+        Obj("MainNeedsManager").Add<MainNeedsManager>().Set("happySound", Obj("HappySound"))
+            .Set("imageNeedsFood", Ui<Image>("Bar_Food", canvas)).Set("imageNeedsClear", Ui<Image>("Bar_Clear", canvas))
+            .Set("imageNeedsSleep", Ui<Image>("Bar_Sleep", canvas));
+        Obj("AnimationsManager").Add<AnimationsManager>().player = petAnimator;
+        Obj("ProgressBarManager").Add<ProgressBarManager>().progressBar = Ui<Image>("ProgressBar", canvas);
+        Obj("PlayerInfoManager").Add<PlayerInfoManager>();
+        CoinsManager coins = Obj("CoinsManager").Add<CoinsManager>();
+        coins.coinsTextMainScene = Ui<Text>("Coins", canvas);
+        coins.coinsTextShopFood = Ui<Text>("CoinsShop", canvas);
+        Obj("SoundsManager").Add<SoundsManager>().Sound("tapPlayerSound", "foodButtonSound", "eatingSound",
+            "purchaseSound", "spongeSound", "tapEggSound", "crashEggSound");
+
+        BuildShop(canvas);
+        BuildWardrobe(canvas, petAnimator);
+        BuildBathroom(canvas);
+
+        Obj("Launcher").Add<Launcher>()
+            .Set("mainNeedsManager", Find<MainNeedsManager>())
+            .Set("playerInfoManager", Find<PlayerInfoManager>()).Set("coinsManager", Find<CoinsManager>())
+            .Set("wardrobeManager", Find<WardrobeManager>()).Set("shopManager", Find<ShopManager>())
+            .Set("progressBarManager", Find<ProgressBarManager>()).Set("bedroomManager", Find<BedroomManager>())
+            .Set("timeManager", Find<TimeManager>());
+    }
+
+    public static T Find<T>() where T : Component =>
+        Host.Objects.Select(g => g.GetComponent<T>()).First(c => c != null);
+
+    static void BuildShop(GameObject canvas)
+    {
+        GameObject kitchen = Obj("Kitchen", canvas), shop = Obj("PanelShop", canvas, false);
+        GameObject basket = Obj("Basket", shop), panelFoods = Obj("PanelShopFood", shop);
+        var slots = Enumerable.Range(0, 6).Select(i => Ui<Text>("Price_" + i, panelFoods)).ToArray();
+        FoodType[] types = (FoodType[])Enum.GetValues(typeof(FoodType));
+        Obj("BalanceManager_Food").Add<BalanceManager_Food>().Set("foods", types.Select((t, i) => new FoodInfo
+        {
+            foodType = t, spriteFood = Art(t.ToString()), spriteFoodShadow = Art(t + "_shadow"),
+            foodPosition = slots[i % 6].transform, priceTextPoint = slots[i % 6], price = 20 + 10 * (i % 6), points = 10 + i % 6
+        }).ToArray());
+
+        GameObject foodButton = Host.Prefab("FoodButton", b => b.Add<Image>());
+        foodButton.Add<FoodButton>().Set("button", foodButton.Add<Button>());
+        GameObject basketFood = Host.Prefab("BasketFood");
+        basketFood.Add<FoodBasketBehavior>();
+        GameObject tablePanel = Obj("FoodTablePanelWithDish", kitchen);
+        Image shadow = Ui<Image>("FoodTableShadow", tablePanel);
+        Image tableFood = Ui<Image>("FoodTable", tablePanel);
+        TableFood = tableFood.gameObject;
+        TableFood.Add<BoxCollider2D>();
+        TableFood.Add<FoodBehavior>().Set("parentShadow", shadow.gameObject);
+
+        ShopFood shopFood = Obj("ShopFood").Add<ShopFood>().Set("foodTableKitchen", kitchen).Set("panelShopFood", panelFoods)
+            .Set("panelBoughtFoods", Obj("PanelBoughtFoods", shop)).Set("foodPrefab", Obj("FoodPrefab", kitchen, false))
+            .Set("foodButton", foodButton).Set("foodImageShadow", Ui<Image>("FoodShadow", shop))
+            .Set("foodImage", basketFood.Add<Image>()).Set("foodTableWithDishShadow", shadow)
+            .Set("currentFoodSectionImage", Ui<Image>("Section", shop))
+            .Set("foodSectionImages", Enumerable.Range(0, 5).Select(i => Art("Section_" + i)).ToArray())
+            .Set("foodImageTable", tableFood).Set("foodCountTextTable", Ui<Text>("FoodCount", tablePanel))
+            .Set("dishes", Obj("Dishes", shop)).Set("foodTablePanelWithDish", tablePanel).Set("table", Obj("Table", kitchen))
+            .Set("foodPrice", Ui<Text>("FoodPrice", shop)).Set("foodName", Ui<Text>("FoodName", shop)).Set("coins", Ui<Text>("ShopCoins", shop));
+        shopFood.basket = basket;
+        shopFood.prevFoodTableButton = Btn("Button_PrevFoodTable", kitchen);
+        shopFood.nextFoodTableButton = Btn("Button_NextFoodTable", kitchen);
+        shopFood.prevFoodShopButton = Btn("Button_PrevSection", shop);
+        shopFood.nextFoodShopButton = Btn("Button_NextSection", shop);
+        Obj("ShopManager").Add<ShopManager>().Set("shopFood", shopFood).Set("shopFoodPanel", shop)
+            .Set("buttonsFoods", Obj("ButtonsFoods", shop)).Set("sectionBasketCoins", Obj("SectionBasketCoins", shop));
+    }
+
+    public static void BuildWardrobe(GameObject canvas, Animator pet)
+    {
+        Obj("BalanceManager").Add<BalanceManager>()
+            .Set("colors", Prices<ColorType>().Select(p => new ColorInfo { colorType = p.type, price = p.price }).ToArray())
+            .Set("glasses", Prices<GlassType>().Select(p => new GlassInfo { glassType = p.type, price = p.price }).ToArray())
+            .Set("hats", Prices<HatType>().Select(p => new HatInfo { hatType = p.type, price = p.price }).ToArray())
+            .Set("skirts", Prices<SkirtType>().Select(p => new SkirtInfo { skirtType = p.type, price = p.price }).ToArray());
+        GameObject panel = Obj("PanelWardrobe", canvas);
+        Wardrobe wardrobe = Obj("Wardrobe").Add<Wardrobe>().Set("player", pet.GetComponent<Renderer>())
+            .Set("parentGlass", Obj("Glasses", pet.gameObject)).Set("parentHats", Obj("Hats", pet.gameObject));
+        foreach (string part in new[] { "Color", "Glass", "Hats", "Skirts" })
+            Controls(wardrobe, panel, part, part == "Hats" ? "Hat" : part == "Skirts" ? "Skirt" : part);
+        wardrobe.panelColors = Obj("PanelColors", panel);
+        wardrobe.panelGlasses = Obj("PanelGlasses", panel);
+        wardrobe.panelHats = Obj("PanelHats", panel);
+        wardrobe.panelSkirts = Obj("PanelSkirts", panel);
+        wardrobe.skirtPrefabs = Enumerable.Range(1, 20).Select(i => Obj("Outwear_" + i, pet.gameObject, false)).ToList();
+        Obj("WardrobeManager").Add<WardrobeManager>().Set("wardrobe", wardrobe).Set("player", pet)
+            .scrollView = new[] { wardrobe.panelColors, wardrobe.panelGlasses, wardrobe.panelHats, wardrobe.panelSkirts };
+    }
+
+    /// <summary>A price for each member of an item enum: 0 for the Default, then 50, 100, ...</summary>
+    public static (T type, int price)[] Prices<T>() where T : Enum =>
+        ((T[])Enum.GetValues(typeof(T))).Select((t, i) => (t, 50 * i)).ToArray();
+
+    /// <summary>The price text and buy, equip, unequip, previous and next buttons of one wardrobe
+    /// part, named as the wardrobe's fields are (textPriceFloor, buyButtonFloor, prevFloorButton...).</summary>
+    public static void Controls(Component wardrobe, GameObject panel, string part, string single)
+    {
+        wardrobe.Set("textPrice" + part, Ui<Text>("Price" + part, panel));
+        foreach (string action in new[] { "buy", "equip", "unEquip" })
+            wardrobe.Set(action + "Button" + part, Btn(action + part, panel));
+        wardrobe.Set("prev" + single + "Button", Btn("prev" + single, panel));
+        wardrobe.Set("next" + single + "Button", Btn("next" + single, panel));
+    }
+
+    static void BuildBathroom(GameObject canvas)
+    {
+        Sponge = Obj("Sponge");
+        Sponge.Add<SpongeController>();
+        SpongeTip = Obj("SpongeTip", Sponge);
+        SpongeTip.Add<SphereCollider>();
+        Bubble = Host.Prefab("Bubble", b => { b.tag = "Bubble"; b.Add<SphereCollider>().radius = 0.01f; b.Add<BubbleSample>(); });
+        SpongeTip.Add<SpongeAim>().Set("bubbleContainer", Obj("Bubbles").transform).Set("bubblePrefabs", new[] { Bubble });
+
+        Shower = Obj("Shower");
+        Shower.Add<ShowerController>().Set("returningSpeed", 20f).Set("showerSound", Obj("ShowerSound", Shower, false));
+        ShowerTip = Obj("ShowerTip", Shower);
+        ShowerTip.Add<ShowerAim>();
+        Drop = Host.Prefab("Drop", d => { d.Add<Rigidbody>(); d.Add<SphereCollider>(); d.Add<DropUnit>(); });
+        ShowerTip.Add<DropsSpawner>().Set("dropPrefab", Drop).Set("dropsContainer", Obj("Drops").transform);
+        Obj("Hose").Add<StretchHose>().Set("downPosition", ShowerTip.transform).Set("upPosition", Obj("HoseTop").transform);
+    }
+}
