@@ -97,7 +97,7 @@ public static class MainScene
     {
         GameObject kitchen = Obj("Kitchen", canvas), shop = Obj("PanelShop", canvas, false);
         GameObject basket = Obj("Basket", shop), panelFoods = Obj("PanelShopFood", shop);
-        var slots = Enumerable.Range(0, 6).Select(i => Ui<Text>("Price_" + i, panelFoods)).ToArray();
+        var slots = Enumerable.Range(0, 6).Select(i => Ui<Text>("Price_" + i, shop)).ToArray();
         FoodType[] types = (FoodType[])Enum.GetValues(typeof(FoodType));
         Obj("BalanceManager_Food").Add<BalanceManager_Food>().Set("foods", types.Select((t, i) => new FoodInfo
         {

@@ -1,0 +1,130 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static MainScene;
+using static Scenes;
+
+public class HomeTests
+{
+    static MainNeedsManager Needs => MainNeedsManager.Instance;
+    static bool Anim(string parameter) => AnimationsManager.Instance.player.GetBool(parameter);
+
+    static void Bars(float food, float clear, float sleep)
+    {
+        Needs.imageNeedsFood.fillAmount = food;
+        Needs.imageNeedsClear.fillAmount = clear;
+        Needs.imageNeedsSleep.fillAmount = sleep;
+        Host.Frame();
+    }
+
+    [Theory]
+    [InlineData(0, 0.288f, 0.54f, 0.288f)]
+    [InlineData(1, 0.288f, 0.54f, 1f)]
+    public void NeedsFallForTheHourTheGameWasClosed(int sleeping, float food, float clear, float sleep)
+    {
+        Home(("IMAGE_FOOD_PROGRESS", 0.9f), ("IMAGE_CLEAR_PROGRESS", 0.9f), ("IMAGE_SLEEP_PROGRESS", 0.9f),
+            ("TIME_EXIT", SecondsOfDay - 3600), ("IS_SLEEPING_MODE", sleeping));
+        Assert.Equal(food, Needs.imageNeedsFood.fillAmount, 3);
+        Assert.Equal(clear, Needs.imageNeedsClear.fillAmount, 3);
+        Assert.Equal(sleep, Needs.imageNeedsSleep.fillAmount, 3);
+        Assert.Equal(Needs.imageNeedsFood.fillAmount, PlayerPrefs.GetFloat("IMAGE_FOOD_PROGRESS"));
+    }
+
+    [Fact]
+    public void NeedThresholdsDriveHungerDirtAndHappiness()
+    {
+        Home();
+        Bars(0.2f, 0.15f, 0.7f);
+        Assert.True(Anim("hungryAnimation"));
+        Assert.True(RoomTransitionManager.Instance.dirtObjects.activeSelf);
+        Assert.False(Anim("happyAnimation"));
+        Bars(0.3f, 0.2f, 0.7f);
+        Assert.True(Anim("hungryAnimation"));
+        Assert.True(RoomTransitionManager.Instance.dirtObjects.activeSelf);
+        Bars(0.7f, 0.7f, 0.7f);
+        Assert.False(Anim("hungryAnimation"));
+        Assert.False(RoomTransitionManager.Instance.dirtObjects.activeSelf);
+        Assert.True(Anim("happyAnimation"));
+        Assert.Equal(0.7f, PlayerPrefs.GetFloat("IMAGE_CLEAR_PROGRESS"));
+    }
+
+    static Text Count => (Text)ShopFood.Instance.Get("foodCountTextTable");
+    static Image TableImage => (Image)ShopFood.Instance.Get("foodImageTable");
+    static string[] ShopButtons => ((GameObject)ShopFood.Instance.Get("panelShopFood")).transform.Cast<Transform>()
+        .Select(t => t.gameObject).Where(g => g).Select(g => g.name).Distinct().ToArray();
+
+    [Fact]
+    public void FoodShopSellsItsSectionsAndKeepsPurchases()
+    {
+        Home();
+        Host.Press("ShopManager.OpenShopFood");
+        Host.Frame();
+        Assert.Equal(new[] { "Food_apple", "Food_pie", "Food_banana", "Food_fish", "Food_donut", "Food_dish1" }, ShopButtons);
+        Assert.Equal("70", The<BalanceManager_Food>().Foods[5].priceTextPoint.text);
+        Host.Press("ShopManager.OpenFoodSectionScrollView:4");
+        Host.Frame();
+        Assert.Equal(new[] { "Food_caviar", "Food_sushi", "Food_pasta", "Food_salad", "Food_dish2", "Food_pizza" }, ShopButtons);
+        Assert.False(ShopFood.Instance.nextFoodShopButton.interactable);
+
+        Host.Press("Food_sushi");
+        Host.Press("Food_sushi");
+        Host.Frame();
+        Assert.Equal(500 - 2 * 30, CoinsManager.Instance.coins);
+        Assert.Equal("sushi x2", TableImage.sprite.name + " x" + Count.text);
+        Assert.Equal(2, ShopFood.Instance.basket.transform.childCount);
+
+        CoinsManager.Instance.coins = 25;
+        Host.Press("Food_pasta");
+        Host.Frame();
+        Assert.Equal(25, CoinsManager.Instance.coins);
+        Assert.Equal(new[] { FoodType.sushi }, ShopFood.Instance.boughtFoods);
+
+        Reload("MainScene", Build);
+        Assert.Equal(25, CoinsManager.Instance.coins);
+        Assert.Equal("sushi x2", TableImage.sprite.name + " x" + Count.text);
+    }
+
+    static void Feed()
+    {
+        Host.Drag(TableFood, new Vector3(540, 960));
+        Host.Touch(TableFood, Pet);
+        Host.Drop(TableFood);
+        Host.Frame();
+    }
+
+    [Fact]
+    public void FeedingEatsFromTheTable()
+    {
+        Home(("IMAGE_FOOD_PROGRESS", 0.5f), ("TIME_EXIT", SecondsOfDay));
+        Host.Press("ShopManager.OpenShopFood");
+        Host.Press("Food_banana");
+        Host.Press("Food_banana");
+        Host.Frame();
+        Feed();
+        Assert.Equal("1", Count.text);
+        Assert.Equal(0.62f, Needs.imageNeedsFood.fillAmount, 3);
+        Assert.Equal(0.12f, ProgressBarManager.Instance.progressBar.fillAmount, 3);
+        Assert.True(Anim("eatingAnimation"));
+
+        AnimationsManager.Instance.player.Play("Eating");
+        Feed();
+        Assert.Equal("1", Count.text);
+        AnimationsManager.Instance.player.Play("Idle");
+        Feed();
+        Assert.Equal(0.74f, Needs.imageNeedsFood.fillAmount, 3);
+        Assert.False(TableImage.gameObject.activeSelf);
+        Assert.Empty(ShopFood.Instance.boughtFoods);
+    }
+
+    [Fact]
+    public void FeedingStopsWhenFull()
+    {
+        Home(("IMAGE_FOOD_PROGRESS", 1f), ("TIME_EXIT", SecondsOfDay));
+        Host.Press("ShopManager.OpenShopFood");
+        Host.Press("Food_apple");
+        Feed();
+        Assert.Equal("1", Count.text);
+        Assert.Equal(0f, ProgressBarManager.Instance.progressBar.fillAmount);
+    }
+}
