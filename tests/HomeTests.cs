@@ -128,3 +128,117 @@ public class HomeTests
         Assert.Equal(0f, ProgressBarManager.Instance.progressBar.fillAmount);
     }
 }
+
+public class CareTests
+{
+    static MainNeedsManager Needs => MainNeedsManager.Instance;
+    static SpongeController Sponge => SpongeController.Instance;
+    static Transform Bubbles => (Transform)MainScene.SpongeTip.GetComponent<SpongeAim>().Get("bubbleContainer");
+
+    [Fact]
+    public void WashingMakesBubblesAndTheShowerRinsesThem()
+    {
+        Scenes.Home(("IMAGE_CLEAR_PROGRESS", 0.3f), ("TIME_EXIT", Scenes.SecondsOfDay));
+        Host.Touch(MainScene.SpongeTip, MainScene.Pet);
+        Assert.Equal(0, Bubbles.childCount);
+
+        Host.Pointer(new Vector3(540, 960), true);
+        Host.Press("SpongeController.OnSpongeBeginDrag");
+        Host.Pointer(new Vector3(600, 1000), true);
+        Host.Frame();
+        Assert.NotEqual(Vector3.zero, MainScene.Sponge.transform.position);
+        Host.Touch(MainScene.SpongeTip, MainScene.Pet);
+        GameObject bubble = Bubbles.GetChild(0).gameObject;
+        Host.Touch(MainScene.SpongeTip, bubble);
+        Host.Leave(MainScene.SpongeTip, bubble);
+        Assert.Equal(2, Sponge.CurrentBubblesCount);
+        Assert.Equal(0.305f, Needs.imageNeedsClear.fillAmount, 3);
+        Assert.Equal(2, The<SoundsManager>().Played());
+
+        Sponge.CurrentBubblesCount = 50;
+        Host.Touch(MainScene.SpongeTip, bubble);
+        Host.Leave(MainScene.SpongeTip, bubble);
+        Assert.Equal(2, Bubbles.childCount);
+        Sponge.CurrentBubblesCount = 2;
+        Host.Press("SpongeController.OnSpongeEndDrag");
+        Assert.Equal(Vector3.zero, MainScene.Sponge.transform.position);
+
+        Transform drops = (Transform)MainScene.ShowerTip.GetComponent<DropsSpawner>().Get("dropsContainer");
+        Host.Frame();
+        Assert.Equal(0, drops.childCount);
+        MainScene.Shower.transform.position = bubble.transform.position + Vector3.up * 3;
+        Host.Press("ShowerController.OnShowerBeginDrag");
+        Host.Run(0.5f);
+        Assert.False(bubble);
+        Assert.True(Needs.imageNeedsClear.fillAmount > 0.35f);
+        Assert.True(ProgressBarManager.Instance.progressBar.fillAmount > 0.01f);
+        Assert.NotEqual(0, drops.childCount);
+        Host.Press("ShowerController.OnShowerEndDrag");
+        int spawned = drops.childCount;
+        Host.Run(1);
+        Assert.Equal(spawned, drops.childCount);
+        Assert.Equal(0, Sponge.CurrentBubblesCount);
+        Assert.Equal(0, Bubbles.childCount);
+    }
+
+    static T The<T>() where T : Component => Scenes.The<T>();
+
+    [Fact]
+    public void LightsOffSleepsUntilSleepIsFullAndResumesAfterReload()
+    {
+        Scenes.Home(("IMAGE_SLEEP_PROGRESS", 0.9995f), ("TIME_EXIT", Scenes.SecondsOfDay));
+        Host.Press("BedroomManager.DisableLight");
+        Assert.Equal(1, BedroomManager.Instance.isSleepingModeOn);
+        Assert.True(AnimationsManager.Instance.player.GetBool("sleepAnimation"));
+        Host.Run(1);
+        Assert.Equal(1f, Needs.imageNeedsSleep.fillAmount);
+        Assert.Equal(0, BedroomManager.Instance.isSleepingModeOn);
+
+        Needs.imageNeedsSleep.fillAmount = 0.5f;
+        Needs.needsSleepIsFull = false;
+        Host.Press("BedroomManager.DisableLight");
+        Host.Run(1);
+        Assert.Equal(1, BedroomManager.Instance.isSleepingModeOn);
+        Host.Pause(true);
+        Scenes.Reload("MainScene", MainScene.Build);
+        Assert.Equal(1, BedroomManager.Instance.isSleepingModeOn);
+        Assert.True(GameObject.Find("NightBedroom"));
+        Assert.False(GameObject.Find("DayBedroom"));
+        Host.Press("BedroomManager.EnableLight");
+        Assert.Equal(0, BedroomManager.Instance.isSleepingModeOn);
+        Assert.False(AnimationsManager.Instance.player.GetBool("sleepAnimation"));
+    }
+
+    [Fact]
+    public void TappingThePetPlaysOnceWhileTheTapPlays()
+    {
+        Scenes.Home();
+        AnimationsManager.Instance.PlayAnimationTap();
+        AnimationsManager.Instance.player.Play("Tap");
+        AnimationsManager.Instance.PlayAnimationTap();
+        Assert.Equal(1, The<SoundsManager>().Played());
+        Assert.True(AnimationsManager.Instance.player.GetBool("tapAnimation"));
+        Host.Run(1.1f);
+        Assert.False(AnimationsManager.Instance.player.GetBool("tapAnimation"));
+    }
+
+    [Fact]
+    public void PauseAndQuitSaveEveryManagerAndTheExitTime()
+    {
+        Scenes.Home();
+        Host.Run(0.1f);
+        PlayerPrefs.DeleteAll();
+        CoinsManager.Instance.coins = 77;
+        Host.Pause(false);
+        Assert.False(PlayerPrefs.HasKey("TIME_EXIT"));
+        Host.Pause(true);
+        Assert.Equal(77, PlayerPrefs.GetInt("COINS"));
+        Assert.Equal(1, PlayerPrefs.GetInt("LEVEL"));
+        foreach (string key in new[] { "IMAGE_FOOD_PROGRESS", "PROGRESSBAR_LOADING_PROGRESS", "IS_SLEEPING_MODE", "WARDROBE_COLOR", "COUNT_BOUGHT_FOODS" })
+            Assert.True(PlayerPrefs.HasKey(key), key);
+        Assert.InRange(Scenes.SecondsOfDay - PlayerPrefs.GetFloat("TIME_EXIT"), 0f, 2f);
+        PlayerPrefs.DeleteAll();
+        Host.Quit();
+        Assert.True(PlayerPrefs.HasKey("TIME_EXIT"));
+    }
+}
