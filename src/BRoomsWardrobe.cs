@@ -1008,9 +1008,7 @@ public class BRoomsWardrobe : MonoBehaviour
 
     public void BuyFloor()
     {
-        floorType = currentFloorType;
-
-        if (floorType != BFloorType.Default)
+        if (currentFloorType != BFloorType.Default)
         {
             BFloorInfo bFloorInfo = BRoomsBalanceManager.Instance.Floors.First(f => f.floorType == currentFloorType);
 
@@ -1027,9 +1025,7 @@ public class BRoomsWardrobe : MonoBehaviour
 
     public void BuyFridge()
     {
-        fridgeType = currentFridgeType;
-
-        if (fridgeType != BedType.Default)
+        if (currentFridgeType != BedType.Default)
         {
             BedInfo bedInfo = BRoomsBalanceManager.Instance.Beds.First(f => f.bedType == currentFridgeType);
 
@@ -1046,9 +1042,7 @@ public class BRoomsWardrobe : MonoBehaviour
 
     public void BuyWall()
     {
-        wallType = currentWallType;
-
-        if (wallType != BWallType.Default)
+        if (currentWallType != BWallType.Default)
         {
             BWallInfo bWallInfo = BRoomsBalanceManager.Instance.Walls.First(w => w.wallType == currentWallType);
 
@@ -1065,9 +1059,7 @@ public class BRoomsWardrobe : MonoBehaviour
 
     public void BuyWindow()
     {
-        windowType = currentWindowType;
-
-        if (windowType != LampType.Default)
+        if (currentWindowType != LampType.Default)
         {
             LampInfo lampInfo = BRoomsBalanceManager.Instance.Lamps.First(w => w.lampType == currentWindowType);
 

@@ -908,9 +908,7 @@ public class Wardrobe : MonoBehaviour
 
     public void BuyColor()
     {
-        colorType = currentColorType;
-
-        if (colorType != ColorType.Default)
+        if (currentColorType != ColorType.Default)
         {
             var colorInfo = BalanceManager.Instanse.Colors.First(c => c.colorType == currentColorType);
 
@@ -929,9 +927,7 @@ public class Wardrobe : MonoBehaviour
 
     public void BuyGlass()
     {
-        glassType = currentGlassType;
-
-        if (glassType != GlassType.Default)
+        if (currentGlassType != GlassType.Default)
         {
             var glassInfo = BalanceManager.Instanse.Glasses.First(g => g.glassType == currentGlassType);
 
@@ -947,9 +943,7 @@ public class Wardrobe : MonoBehaviour
 
     public void BuyHat()
     {
-        hatType = currentHatType;
-
-        if (hatType != HatType.Default)
+        if (currentHatType != HatType.Default)
         {
             var hatInfo = BalanceManager.Instanse.Hats.First(h => h.hatType == currentHatType);
 
@@ -968,9 +962,7 @@ public class Wardrobe : MonoBehaviour
 
     public void BuySkirt()
     {
-        skirtType = currentSkirtType;
-
-        if (skirtType != SkirtType.Default)
+        if (currentSkirtType != SkirtType.Default)
         {
             var skirtInfo = BalanceManager.Instanse.Skirts.First(c => c.skirtType == currentSkirtType);
 
