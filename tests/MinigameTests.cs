@@ -135,3 +135,102 @@ public class MinigameTests
         Assert.Equal(100 + 36 + 4, PlayerPrefs.GetInt("COINS"));
     }
 }
+
+public class KongTests
+{
+    static GameObject kong, aim, deadEnd, anchorB, coin, panel;
+
+    static GameObject Anchor(string name, Vector3 at, bool primary)
+    {
+        GameObject anchor = Obj(name);
+        anchor.transform.position = at;
+        anchor.Add<SpriteRenderer>();
+        anchor.Add<CircleCollider2D>();
+        anchor.Add<KongAnchor>().Set("primary", primary);
+        return anchor;
+    }
+
+    static void Kong()
+    {
+        MinigameTests.Common();
+        Camera.main.gameObject.Add<KongCameraFollow>();
+        Obj("KongManager").Add<KongManager>().Set("endGamePanel", panel = Obj("EndGamePanel", null, false))
+            .Set("pausePanel", Obj("PausePanel", null, false)).Set("pauseButton", Btn("Button_Pause"))
+            .Set("blueAnchor", Art("blue")).Set("redAnchor", Art("red"));
+        GameObject road = Host.Prefab("Road", r => r.Add<AutoRoadDestroyer>());
+        Obj("KongMapManager").Add<KongMapManager>().Set("startRoad", Obj("StartRoad")).Set("roadUnitsPrefabs", new[] { road })
+            .Set("bgUnit", Host.Prefab("Background")).Set("roadLayer", Obj("Roads").transform).Set("bgLayer", Obj("Backgrounds").transform)
+            .Set("textScore", Ui<Text>("Score"));
+        GameObject anchorA = Anchor("AnchorA", new Vector3(0, -2, 0), true);
+        anchorB = Anchor("AnchorB", new Vector3(0, 3, 0), false);
+        kong = Obj("Kong");
+        kong.tag = "Player";
+        kong.Add<BoxCollider2D>();
+        kong.Add<Rigidbody2D>();
+        kong.Add<KongPlayerController>().Set("throwSpeed", 12f).Set("currentAnchor", anchorA.GetComponent<KongAnchor>());
+        aim = Obj("Aim", kong);
+        aim.Add<BoxCollider2D>();
+        aim.Add<KongAim>();
+        deadEnd = Obj("Blade");
+        deadEnd.tag = "dead_end";
+        deadEnd.Add<BoxCollider2D>();
+        deadEnd.Add<RotatingBlade>();
+        coin = Obj("Coin");
+        coin.Add<BoxCollider2D>();
+        coin.Add<KongCoin>().Set("fixedState", true);
+        Camera.main.GetComponent<KongCameraFollow>().Set("kong", kong.transform).Set("borders", Obj("Borders").transform)
+            .Set("leftBorder", Obj("LeftBorder").transform).Set("rightBorder", Obj("RightBorder").transform);
+    }
+
+    [Fact]
+    public void KongClimbsFromAnchorToAnchorUntilADeadEnd()
+    {
+        Open("MiniGame_Kong", Kong, ("COINS", 10));
+        KongPlayerController controller = KongPlayerController.Instance;
+        Assert.True(controller.HasAnchor);
+        Assert.Equal(-2f, kong.transform.position.y);
+        Assert.Equal(9, KongMapManager.Instance.CurrentHeight);
+        Host.Press("KongPlayerController.Tap");
+        Host.Run(0.5f);
+        Assert.False(controller.HasAnchor);
+        Assert.True(kong.transform.position.y > 2);
+        Assert.True(Camera.main.transform.position.y > 0);
+
+        Host.Touch(kong, anchorB);
+        Assert.True(controller.HasAnchor);
+        Assert.True(anchorB.GetComponent<KongAnchor>().isBusy);
+        Host.Run(3f);
+        Assert.Equal(3f, kong.transform.position.y);
+        Host.Run(2.1f);
+        Assert.False(controller.HasAnchor);
+        Assert.Equal("blue", anchorB.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Contains("sound5", MinigameTests.Sounds);
+        Host.Touch(kong, anchorB);
+        Assert.False(controller.HasAnchor);
+        Host.Run(1.1f);
+        Host.Touch(kong, anchorB);
+        Assert.True(controller.HasAnchor);
+
+        Host.Touch(kong, coin);
+        Assert.Equal(5, MinigamesCoinsManager.Instance.CurrentCoins);
+        Host.Frame();
+        Host.Press("KongPlayerController.Tap");
+        Host.Run(1.2f);
+        float top = Camera.main.transform.position.y;
+        Assert.True(top > 10);
+        Assert.Equal(18, KongMapManager.Instance.CurrentHeight);
+        int score = (int)System.Math.Round(top - 1);
+
+        Host.Touch(aim, deadEnd);
+        Host.Touch(aim, deadEnd);
+        Assert.True(panel.activeSelf);
+        Assert.Equal(score.ToString(), MinigameTests.Result.text);
+        Assert.Equal((5 + score).ToString(), MinigameTests.ResultCoins.text);
+        Assert.Equal(10 + 5 + score, PlayerPrefs.GetInt("COINS"));
+        Assert.Equal(score, PlayerPrefs.GetInt("MiniGame_Kong_hightScore"));
+        Host.Run(0.1f);
+        Assert.NotEqual(top, Camera.main.transform.position.y);
+        Host.Run(0.5f);
+        Assert.Equal(top, Camera.main.transform.position.y);
+    }
+}
