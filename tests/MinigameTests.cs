@@ -234,3 +234,143 @@ public class KongTests
         Assert.Equal(top, Camera.main.transform.position.y);
     }
 }
+
+public class StickHeroTests
+{
+    static GameObject player, stick, rotator, gameOver, background;
+    static StandSpawner spawner;
+
+    static void Title()
+    {
+        Obj("GameManager").Add<GameManager>();
+        Obj("SoundManager").Add<SoundManager>().mySources = Obj("Sources").Add<AudioSource>();
+        Obj("TitleUI").Add<TitleUI>().Set("playButton", Btn("Button_Play")).Set("soundOn", Btn("Button_SoundOn")).Set("soundOff", Btn("Button_SoundOff"));
+    }
+
+    static void Game()
+    {
+        MinigameTests.Common();
+        Obj("SoundsManager").Add<SoundsManager>().Sound("foodButtonSound");
+        GameObject stand = Host.Prefab("Stand", s => { s.Add<BoxCollider2D>().size = new Vector2(1, 4); s.Add<Stand>(); });
+        GameObject coin = Host.Prefab("StickCoin", c => { c.Add<BoxCollider2D>(); c.Add<StickCoin>(); });
+        rotator = Obj("Rotator");
+        stick = Obj("Stick", rotator);
+        stick.Add<BoxCollider2D>().size = new Vector2(0.1f, 10);
+        player = Obj("Player");
+        player.tag = "Player";
+        player.transform.position = new Vector3(0, -1, 0);
+        player.Add<Animator>();
+        player.Add<BoxCollider2D>();
+        spawner = Obj("StandSpawner").Add<StandSpawner>();
+        spawner.stand = stand;
+        spawner.coinPrefab = coin;
+        spawner.neareast = Obj("Nearest").transform;
+        spawner.farthest = Obj("Farthest").transform;
+        spawner.neareast.position = new Vector3(0, -3, 0);
+        spawner.farthest.position = new Vector3(1.5f, -3, 0);
+        spawner.player = player.transform;
+        var backgrounds = Enumerable.Range(0, 2).Select(i => Obj("Background" + i)).ToList();
+        backgrounds.ForEach(b => b.Add<StickMovingBackgroundUnit>());
+        background = backgrounds[0];
+        Obj("StickMovingBackground").Add<StickMovingBackground>().Set("backgrounds", backgrounds.Select(b => b.transform).ToList());
+        GameUI ui = Obj("GameUI").Add<GameUI>();
+        ui.gameOverPanel = gameOver = Obj("GameOverPanel");
+        ui.pausePanel = Obj("PausePanel", null, false);
+        ui.playButton = Btn("Button_Again");
+        ui.homeButton = Btn("Button_Home");
+        ui.pauseButton = Btn("Button_Pause");
+        ui.Set("scoreText", Ui<Text>("Score"));
+        Rotator r = rotator.Add<Rotator>();
+        r.stand = stand;
+        StickController s = stick.Add<StickController>();
+        s.rotator = r;
+        PlayerController p = player.Add<PlayerController>().Set("particles", Host.Prefab("Splash", x => { x.Add<ParticleSystem>(); x.Add<ParticlesBehavior>(); }));
+        (p.rotator, p.stick, p.standSpawner, p.gameUI, r.player) = (r, s, spawner, ui, p);
+        OnClick click = Obj("TapPanel").Add<OnClick>();
+        (click.stick, click.rotator, click.player) = (s, r, p);
+    }
+
+    static float Reach => stick.GetComponent<BoxCollider2D>().size.y * stick.transform.localScale.y;
+
+    /// <summary>Holds the tap panel until the stick reaches distance, then lets go.</summary>
+    static void Hold(float distance)
+    {
+        Host.Press("OnClick.OnTapPanelDown");
+        while (Reach < distance)
+            Host.Frame();
+        Host.Press("OnClick.OnTapPanelUp");
+        Host.Run(2f);
+    }
+
+    [Fact]
+    public void TheTitleSwitchesSoundAndPlays()
+    {
+        Open("Title", Title);
+        Host.Press("Button_SoundOn");
+        Assert.False(GameManager.GetInstance().soundOn);
+        Assert.Equal(0f, SoundManager.GetInstance().mySources.volume);
+        Assert.False(GameObject.Find("Button_SoundOff"));
+        ((Button)Find<TitleUI>().soundOff).gameObject.SetActive(true); // the scene's toggle shows the other button
+        Host.Press("Button_SoundOff");
+        Assert.True(GameManager.GetInstance().soundOn);
+        GameManager.GetInstance().isGrowable = false;
+        Host.Press("Button_Play");
+        Host.Frame();
+        Assert.Equal("Game", Host.Scene);
+        Assert.True(GameManager.GetInstance().isGrowable);
+        Assert.True(GameManager.GetInstance());
+    }
+
+    [Fact]
+    public void TheStickBridgesToTheNextStandOrTheHeroFalls()
+    {
+        Open("Title", Title, ("COINS", 20), ("MiniGame_StickHero_hightScore", 5));
+        Load("Game", Game);
+        Assert.False(gameOver.activeSelf);
+        float walk = player.transform.position.x;
+        GameObject next = spawner.nextStand;
+        float gap = next.transform.position.x - player.transform.position.x - (float)player.GetComponent<PlayerController>().Get("goOffset");
+        Host.Touch(player, next.transform.GetChild(0).gameObject);
+        Assert.Equal(10, MinigamesCoinsManager.Instance.CurrentCoins);
+        Assert.Equal(1, Find<SoundsManager>().Played());
+        Hold(gap);
+        Assert.Equal(-90f, stick.transform.eulerAngles.z - 360f, 1);
+        Assert.Equal(walk, player.transform.position.x, 3);
+        Assert.Equal(1, GameManager.GetInstance().score);
+        Assert.Same(next, spawner.currentStand);
+        Assert.Equal(-1f, background.transform.position.x, 3);
+        Assert.Equal(0f, stick.transform.localScale.y);
+
+        Hold(30f);
+        Assert.True(gameOver.activeSelf);
+        Assert.True(GameManager.GetInstance().isGameOver);
+        Assert.Equal("1", MinigameTests.Result.text);
+        Assert.Equal("5", MinigameTests.Best.text);
+        Assert.True(player.transform.position.y < -4);
+        Host.Run(1f);
+        Assert.DoesNotContain(Host.Objects, g => g.name.StartsWith("Splash"));
+        Assert.Equal(30, PlayerPrefs.GetInt("COINS"));
+    }
+
+    [Fact]
+    public void StickManagerFillsTheStickWhileHeldAndPushesItOnRelease()
+    {
+        Image fill = null;
+        Rigidbody2D body = null;
+        Open("Game", () =>
+        {
+            fill = Ui<Image>("Stick");
+            fill.fillAmount = 0;
+            body = Obj("StickBody").Add<Rigidbody2D>();
+            body.gameObject.Add<BoxCollider2D>();
+            Obj("StickManager").Add<StickManager>().Set("player", Obj("Player")).Set("stick", fill).Set("stickRigid", body);
+        });
+        Host.Pointer(Vector3.zero, true);
+        Host.Run(1f);
+        Assert.Equal(0.5f, fill.fillAmount, 2);
+        Host.Pointer(Vector3.zero, false);
+        Host.Frame();
+        Assert.True(body.velocity.x > 1000);
+        Assert.Equal(fill.fillAmount * 1000, body.GetComponent<BoxCollider2D>().size.y, 1);
+    }
+}
