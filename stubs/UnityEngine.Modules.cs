@@ -283,8 +283,11 @@ namespace UnityEngine
         public bool isKinematic;
         public RigidbodyConstraints2D constraints;
 
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += force / mass * (mode == ForceMode2D.Impulse ? 1f : Time.fixedDeltaTime);
+        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        {
+            if (simulated)
+                velocity += force / mass * (mode == ForceMode2D.Impulse ? 1f : Time.fixedDeltaTime);
+        }
 
         void IBody.Step(float dt)
         {

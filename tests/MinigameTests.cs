@@ -374,3 +374,91 @@ public class StickHeroTests
         Assert.Equal(fill.fillAmount * 1000, body.GetComponent<BoxCollider2D>().size.y, 1);
     }
 }
+
+public class DoodleTests
+{
+    static GameObject player, hint, panel, platform;
+
+    static GameObject Platform(string name, GameObject root)
+    {
+        root.layer = 8;
+        root.Add<BoxCollider2D>().size = new Vector2(1.2f, 0.3f);
+        return root;
+    }
+
+    static void Doodle()
+    {
+        MinigameTests.Common();
+        Camera.main.gameObject.Add<DoodleCameraController>();
+        player = Obj("Player");
+        player.tag = "Player";
+        player.transform.position = new Vector3(0, 0.5f, 0);
+        player.Add<BoxCollider2D>();
+        player.Add<Rigidbody2D>().simulated = false;
+        player.Add<Animator>();
+        GameObject feet = Obj("GroundChecker", player);
+        feet.transform.localPosition = new Vector3(0, -0.5f, 0);
+        player.Add<DoodlePlayerController>().Set("speedX", 10f).Set("jumpHeight", 500f).Set("boostHeight", 1000f)
+            .Set("groundChecker", feet.transform).Set("groundLayer", (LayerMask)(1 << 8));
+        platform = Platform("StartPlatform", Obj("StartPlatform"));
+        hint = Obj("TapHint");
+        hint.Add<DoodleTapHint>().Set("playerRigidbody", player.GetComponent<Rigidbody2D>());
+        Transform Prefab(string name, System.Action<GameObject> build = null) => Host.Prefab(name, g => { Platform(name, g); build?.Invoke(g); }).transform;
+        Obj("PlatformSpawner").Add<PlatformSpawner>().Set("platformLayer", Obj("Platforms").transform).Set("player", player.transform)
+            .Set("staticPlatform", Prefab("Static")).Set("movingPlatform", Prefab("Moving"))
+            .Set("boostPlatform", Prefab("Boost", b => { b.Add<Animator>(); GameObject spring = Obj("Spring", b); spring.tag = "BoostPlatform"; spring.Add<BoxCollider2D>(); }))
+            .Set("coin", Host.Prefab("Coin", c => { c.tag = "Coin"; c.Add<BoxCollider2D>(); }).transform)
+            .Set("rope", Host.Prefab("Rope").transform).Set("cloud", Host.Prefab("Cloud", c => c.Add<SpriteRenderer>()).transform)
+            .Set("cloudSprites", new[] { Art("cloud") });
+        Camera.main.GetComponent<DoodleCameraController>().Set("player", player.transform).Set("endGamePanel", panel = Obj("EndPanel", null, false));
+        Obj("DoodleJumpManager").Add<DoodleJumpManager>().Set("playButton", Btn("Button_Again")).Set("homeButton", Btn("Button_Home"))
+            .Set("pauseButton", Btn("Button_Pause")).Set("pausePanel", Obj("PausePanel", null, false));
+    }
+
+    [Fact]
+    public void DoodleJumpsClimbsAndEndsWhenThePlayerFallsOutOfView()
+    {
+        Open("MiniGame_DoodleJump", Doodle, ("COINS", 40));
+        Host.Run(1f);
+        Assert.Equal(0.5f, player.transform.position.y);
+        Assert.Equal(-2.8125f, DoodleCameraController.Instance.CameraLeftBound, 3);
+        Assert.True(Host.Objects.Count(g => g.name.StartsWith("Static") || g.name.StartsWith("Moving") || g.name.StartsWith("Boost")) > 10);
+
+        Host.Press("DoodleTapHint.OnTap");
+        Host.Run(0.5f);
+        Assert.False(hint);
+        Assert.True(player.GetComponent<Animator>().GetBool("jump"));
+        Assert.True(player.transform.position.y > 2);
+        Assert.NotEmpty(MinigameTests.Sounds);
+        Host.Run(1.5f);
+        Assert.True(player.GetComponent<Rigidbody2D>().velocity.y > 0);
+
+        player.transform.position = new Vector3(2.9f, 40, 0);
+        Host.Frame();
+        Assert.Equal(-2.8125f, player.transform.position.x, 3);
+        Assert.Equal(40f, Camera.main.transform.position.y, 1);
+        Assert.DoesNotContain(Host.Objects, g => g.name.EndsWith("(Clone)") && g.layer == 8 && g.transform.position.y < 20);
+        Assert.Contains(Host.Objects, g => g.transform.position.y > 60);
+
+        GameObject coin = Host.Objects.First(g => g.tag == "Coin");
+        Host.Touch(player, coin);
+        Assert.Equal(5, MinigamesCoinsManager.Instance.CurrentCoins);
+        player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        Host.Frame();
+        GameObject spring = Host.Objects.First(g => g.tag == "BoostPlatform");
+        Host.Touch(player, spring);
+        Assert.Equal(20f, player.GetComponent<Rigidbody2D>().velocity.y, 3);
+        Assert.True(spring.GetComponentInParent<Animator>().GetBool("shoot"));
+
+        player.transform.position = new Vector3(0, 30, 0);
+        player.GetComponent<Rigidbody2D>().simulated = false;
+        Host.Frame();
+        Host.Frame();
+        Assert.True(panel.activeSelf);
+        Assert.Equal("40", MinigameTests.Result.text);
+        Assert.Equal(40, PlayerPrefs.GetInt("MiniGame_DoodleJump_hightScore"));
+        Assert.Equal(45, PlayerPrefs.GetInt("COINS"));
+        MinigamesScoreManager.Instance.RegisterScore(MiniGamesNames.MiniGame_DoodleJump, 12);
+        Assert.Equal(40, PlayerPrefs.GetInt("MiniGame_DoodleJump_hightScore"));
+    }
+}
