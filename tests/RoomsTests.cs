@@ -75,20 +75,13 @@ public class RoomsTests
 
     public static void Bathroom()
     {
-        Obj("CoinsManager").Add<CoinsManager>();
-        Obj("SoundsManager").Add<SoundsManager>().Sound("purchaseSound");
+        WardrobeTests.Shopkeeping();
         Obj("TRoomsBalanceManager").Add<TRoomsBalanceManager>()
             .Set("floors", Prices<TFloorType>().Select(p => new TFloorInfo { floorType = p.type, price = p.price }).ToArray())
             .Set("toilets", Prices<ToiletType>().Select(p => new ToiletInfo { toiletType = p.type, price = p.price }).ToArray())
             .Set("walls", Prices<TWallType>().Select(p => new TWallInfo { wallType = p.type, price = p.price }).ToArray())
             .Set("machines", Prices<MachineType>().Select(p => new MachineInfo { machineType = p.type, price = p.price }).ToArray());
-        GameObject panel = Obj("PanelToilet");
-        TRoomsWardrobe wardrobe = Obj("TRoomsWardrobe").Add<TRoomsWardrobe>();
-        foreach (string part in new[] { "floor", "toilet", "wall", "machine" })
-            wardrobe.Set(part + "_toilet", Ui<Image>(part, panel));
-        foreach (string part in new[] { "Floor", "Fridge", "Wall", "Window" })
-            Controls(wardrobe, panel, part, part);
-        wardrobe.panelFloors = wardrobe.panelFridges = wardrobe.panelWalls = wardrobe.panelWindow = panel;
+        TRoomsWardrobe wardrobe = WardrobeTests.Room<TRoomsWardrobe>("_toilet", "floor", "toilet", "wall", "machine");
         Obj("TRoomsWardrobeManager").Add<TRoomsWardrobeManager>().Set("roomsWardrobe", wardrobe);
         machineSprites = Enumerable.Range(0, 22).Select(i => Art("machine" + i)).ToArray();
         var machine = Obj("WashMachine").Add<WashMachineBehavior>().Set("washMachine", Ui<Image>("Machine"))

@@ -8,7 +8,7 @@ using static Scenes;
 
 public class WardrobeTests
 {
-    static void Shopkeeping()
+    public static void Shopkeeping()
     {
         Obj("Main Camera").Add<Camera>().tag = "MainCamera";
         Obj("CoinsManager").Add<CoinsManager>();
