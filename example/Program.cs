@@ -23,7 +23,15 @@ public static class Program
         Host.Frame();
         for (int i = 1; i < args.Length; i++)
         {
-            Host.Press(args[i]);
+            try
+            {
+                Host.Press(args[i]);
+            }
+            catch (ArgumentException e)
+            {
+                Console.Error.WriteLine(e.Message);
+                return 2;
+            }
             Host.Frame();
         }
         Host.Run(seconds);
