@@ -48,15 +48,16 @@ public static class MainScene
         Obj("RoomTransitionManager").Add<RoomTransitionManager>()
             .Set("dirtObjects", Obj("Dirt", canvas, false)).Set("rooms", new[] { day, night });
 
+        GameObject zzz = Obj("Zzz", night, false);
         Obj("BedroomManager").Add<BedroomManager>()
             .Set("panelNight", Obj("PanelNight", canvas, false))
             .Set("disableLight", Btn("Button_LightOff", night)).Set("enableLight", Btn("Button_LightOn", night))
-            .Set("zzzObjects", Obj("Zzz", night, false)).Set("switcher", Obj("Switcher", night).Add<Animator>())
+            .Set("zzzObjects", zzz).Set("switcher", Obj("Switcher", night).Add<Animator>())
             .Set("sleepSound", Obj("SleepSound", night, false));
         GameObject zzzPrefab = Host.Prefab("Zzz", z => z.Add<Image>());
         zzzPrefab.Add<ZzzBehavior>().speed = 0.05f;
         Obj("BedroomZzzManager").Add<BedroomZzzManager>().Set("prefabZzz", zzzPrefab)
-            .Set("spawnPoint", Obj("ZzzSpawn", night).transform).Set("zzzParent", Find<BedroomManager>().Get("zzzObjects"))
+            .Set("spawnPoint", Obj("ZzzSpawn", night).transform).Set("zzzParent", zzz)
             .Set("aimPoint", Obj("ZzzAim", night).transform);
 
         Pet = Obj("Pet");

@@ -28,12 +28,12 @@ namespace UnityEngine
     public static class Input
     {
         internal static bool held, released;
-        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static Vector3 mousePosition { get; internal set; }
         public static Vector3 acceleration { get; internal set; }
         public static bool GetMouseButton(int button) => held;
         public static bool GetMouseButtonUp(int button) => released;
-        public static float GetAxisRaw(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
+        /// <summary>The host has no keyboard or joystick, so no axis is ever pressed.</summary>
+        public static float GetAxisRaw(string axisName) => 0f;
     }
 
     public static class Screen

@@ -61,7 +61,7 @@ public class HomeTests
         Host.Press("ShopManager.OpenShopFood");
         Host.Frame();
         Assert.Equal(new[] { "Food_apple", "Food_pie", "Food_banana", "Food_fish", "Food_donut", "Food_dish1" }, ShopButtons);
-        Assert.Equal("70", The<BalanceManager_Food>().Foods[5].priceTextPoint.text);
+        Assert.Equal("70", Find<BalanceManager_Food>().Foods[5].priceTextPoint.text);
         Host.Press("ShopManager.OpenFoodSectionScrollView:4");
         Host.Frame();
         Assert.Equal(new[] { "Food_caviar", "Food_sushi", "Food_pasta", "Food_salad", "Food_dish2", "Food_pizza" }, ShopButtons);
@@ -153,7 +153,7 @@ public class CareTests
         Host.Leave(MainScene.SpongeTip, bubble);
         Assert.Equal(2, Sponge.CurrentBubblesCount);
         Assert.Equal(0.305f, Needs.imageNeedsClear.fillAmount, 3);
-        Assert.Equal(2, The<SoundsManager>().Played());
+        Assert.Equal(2, MainScene.Find<SoundsManager>().Played());
 
         Sponge.CurrentBubblesCount = 50;
         Host.Touch(MainScene.SpongeTip, bubble);
@@ -180,8 +180,6 @@ public class CareTests
         Assert.Equal(0, Sponge.CurrentBubblesCount);
         Assert.Equal(0, Bubbles.childCount);
     }
-
-    static T The<T>() where T : Component => Scenes.The<T>();
 
     [Fact]
     public void LightsOffSleepsUntilSleepIsFullAndResumesAfterReload()
@@ -216,7 +214,7 @@ public class CareTests
         AnimationsManager.Instance.PlayAnimationTap();
         AnimationsManager.Instance.player.Play("Tap");
         AnimationsManager.Instance.PlayAnimationTap();
-        Assert.Equal(1, The<SoundsManager>().Played());
+        Assert.Equal(1, MainScene.Find<SoundsManager>().Played());
         Assert.True(AnimationsManager.Instance.player.GetBool("tapAnimation"));
         Host.Run(1.1f);
         Assert.False(AnimationsManager.Instance.player.GetBool("tapAnimation"));

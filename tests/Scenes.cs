@@ -51,7 +51,5 @@ public static class Scenes
 
     public static void Home(params (string key, object value)[] prefs) => Open("MainScene", MainScene.Build, prefs);
 
-    public static T The<T>() where T : Component => Find<T>();
-
     public static int Played(this Component c) => c.GetComponent<AudioSource>().played.Count;
 }
