@@ -6,6 +6,8 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class MainScene
@@ -29,6 +31,14 @@ public static class MainScene
     }
 
     public static Sprite Art(string name) => new Sprite { name = name };
+
+    /// <summary>An event trigger entry: the pointer event on the object makes the call.</summary>
+    public static void On(GameObject go, EventTriggerType type, UnityAction call)
+    {
+        var entry = new EventTrigger.Entry { eventID = type };
+        entry.callback.AddListener(call);
+        (go.GetComponent<EventTrigger>() ?? go.Add<EventTrigger>()).triggers.Add(entry);
+    }
 
     public static T Sound<T>(this T component, params string[] clips) where T : Component
     {
@@ -65,12 +75,15 @@ public static class MainScene
         Pet.Add<BoxCollider2D>();
         Pet.Add<BoxCollider>();
         Pet.Add<Renderer>();
-        Animator petAnimator = Pet.Add<Animator>();
+        Animator petAnimator = Pet.Add<Animator>().Transition("eatingAnimation", "Eating").Transition("tapAnimation", "Tap")
+            .Transition("sleepAnimation", "Sleep_SLeep");
 
         Obj("MainNeedsManager").Add<MainNeedsManager>().Set("happySound", Obj("HappySound"))
             .Set("imageNeedsFood", Ui<Image>("Bar_Food", canvas)).Set("imageNeedsClear", Ui<Image>("Bar_Clear", canvas))
             .Set("imageNeedsSleep", Ui<Image>("Bar_Sleep", canvas));
-        Obj("AnimationsManager").Add<AnimationsManager>().player = petAnimator;
+        AnimationsManager animations = Obj("AnimationsManager").Add<AnimationsManager>();
+        animations.player = petAnimator;
+        On(Pet, EventTriggerType.PointerClick, animations.PlayAnimationTap);
         Obj("ProgressBarManager").Add<ProgressBarManager>().progressBar = Ui<Image>("ProgressBar", canvas);
         Obj("PlayerInfoManager").Add<PlayerInfoManager>();
         CoinsManager coins = Obj("CoinsManager").Add<CoinsManager>();
@@ -82,13 +95,10 @@ public static class MainScene
         BuildShop(canvas);
         BuildWardrobe(canvas, petAnimator);
         BuildBathroom(canvas);
+        BuildMenus(canvas);
 
-        Obj("Launcher").Add<Launcher>()
-            .Set("mainNeedsManager", Find<MainNeedsManager>())
-            .Set("playerInfoManager", Find<PlayerInfoManager>()).Set("coinsManager", Find<CoinsManager>())
-            .Set("wardrobeManager", Find<WardrobeManager>()).Set("shopManager", Find<ShopManager>())
-            .Set("progressBarManager", Find<ProgressBarManager>()).Set("bedroomManager", Find<BedroomManager>())
-            .Set("timeManager", Find<TimeManager>());
+        World.LauncherFor(Find<MainNeedsManager>(), Find<PlayerInfoManager>(), Find<CoinsManager>(), Find<WardrobeManager>(),
+            Find<ShopManager>(), Find<ProgressBarManager>(), Find<BedroomManager>(), Find<TimeManager>(), Find<TRoomsWardrobeManager>());
     }
 
     public static T Find<T>() where T : Component =>
@@ -174,18 +184,57 @@ public static class MainScene
     static void BuildBathroom(GameObject canvas)
     {
         Sponge = Obj("Sponge");
-        Sponge.Add<SpongeController>();
+        SpongeController sponge = Sponge.Add<SpongeController>();
+        On(Sponge, EventTriggerType.BeginDrag, sponge.OnSpongeBeginDrag);
+        On(Sponge, EventTriggerType.EndDrag, sponge.OnSpongeEndDrag);
         SpongeTip = Obj("SpongeTip", Sponge);
         SpongeTip.Add<SphereCollider>();
         Bubble = Host.Prefab("Bubble", b => { b.tag = "Bubble"; b.Add<SphereCollider>().radius = 0.01f; b.Add<BubbleSample>(); });
         SpongeTip.Add<SpongeAim>().Set("bubbleContainer", Obj("Bubbles").transform).Set("bubblePrefabs", new[] { Bubble });
 
         Shower = Obj("Shower");
-        Shower.Add<ShowerController>().Set("returningSpeed", 20f).Set("showerSound", Obj("ShowerSound", Shower, false));
+        ShowerController shower = Shower.Add<ShowerController>().Set("returningSpeed", 20f).Set("showerSound", Obj("ShowerSound", Shower, false));
+        On(Shower, EventTriggerType.BeginDrag, shower.OnShowerBeginDrag);
+        On(Shower, EventTriggerType.EndDrag, shower.OnShowerEndDrag);
         ShowerTip = Obj("ShowerTip", Shower);
         ShowerTip.Add<ShowerAim>();
         Drop = Host.Prefab("Drop", d => { d.Add<Rigidbody>(); d.Add<SphereCollider>(); d.Add<DropUnit>(); });
         ShowerTip.Add<DropsSpawner>().Set("dropPrefab", Drop).Set("dropsContainer", Obj("Drops").transform);
         Obj("Hose").Add<StretchHose>().Set("downPosition", ShowerTip.transform).Set("upPosition", Obj("HoseTop").transform);
+
+        World.BathroomDecor(canvas);
+        Button close = Btn("Button_CloseMachine", canvas);
+        close.gameObject.SetActive(false);
+        var machine = Obj("WashMachine", canvas).Add<WashMachineBehavior>().Set("washMachine", Ui<Image>("Machine", canvas))
+            .Set("buttonOpen", Btn("Button_OpenMachine", canvas)).Set("buttonClose", close);
+        for (int i = 1; i <= 11; i++)
+            machine.Set("washMachineOpen_" + i, Art("machine_open_" + i)).Set("washMachineClosed_" + i, Art("machine_closed_" + i));
+    }
+
+    /// <summary>The room buttons (their sprites and highlight), the settings and the level map.</summary>
+    static void BuildMenus(GameObject canvas)
+    {
+        ResetButtonGraphics menu = Obj("RoomMenu", canvas).Add<ResetButtonGraphics>();
+        Button[] rooms = new[] { "Kitchen", "Toilet", "Bedroom" }.Select(room => Btn("Button_" + room, menu.gameObject)).ToArray();
+        foreach (Button room in rooms)
+        {
+            room.image.sprite = Art(room.name);
+            ButtonSwap swap = room.gameObject.Add<ButtonSwap>().Set("activeImg", Art(room.name + "_active"));
+            room.onClick.AddListener(menu.SetDefaultImage);
+            room.onClick.AddListener(swap.SetActiveImage);
+        }
+        Obj("ButtonsSpriteManager").Add<ButtonsSpriteManager>().Set("buttonKitchen", rooms[0]).Set("buttonToilet", rooms[1]).Set("buttonBedroom", rooms[2]);
+        Obj("SettingsManager").Add<SettingsManager>();
+
+        GameObject content = Obj("LevelMapContent", Obj("LevelMap", canvas));
+        GameObject[] levels = Enumerable.Range(1, 30).Select(i =>
+        {
+            GameObject level = Obj("Level_" + i, content);
+            level.Add<Image>();
+            Ui<Text>("Number", level);
+            return level;
+        }).ToArray();
+        Obj("LevelMapManager").Add<LevelMapManager>().Set("content", content).Set("levelImages", levels)
+            .Set("spriteDefault", Art("level")).Set("spriteCurrentLevel", Art("level_current"));
     }
 }

@@ -465,7 +465,7 @@ namespace UnityEngine
                 pendingScene = null;
                 foreach (GameObject go in objects.Where(g => g.transform.parent is null && !g.keptOnLoad).ToList())
                     DestroyNow(go);
-                SceneManagement.SceneManager.active = scene;
+                Host.Load(scene);
             }
         }
 

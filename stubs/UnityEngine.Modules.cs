@@ -56,7 +56,7 @@ namespace UnityEngine
     /// <summary>Typed preferences in memory; kept in a plain text file when Host names one.</summary>
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         internal static string file;
 
         static T Get<T>(string key, T defaultValue) => values.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
@@ -171,12 +171,20 @@ namespace UnityEngine
         public bool IsName(string name) => state == name;
     }
 
-    /// <summary>Keeps its parameters; no animation asset exists, so the host sets the state.</summary>
+    /// <summary>Keeps its parameters; no animation asset exists, so the host sets the state, or
+    /// names the state that a bool leads to and leaves when it is cleared, as a controller would.</summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        internal readonly Dictionary<string, string> states = new Dictionary<string, string>();
         string state = "";
-        public void SetBool(string name, bool value) => bools[name] = value;
+        public void SetBool(string name, bool value)
+        {
+            bools[name] = value;
+            if (states.TryGetValue(name, out string next) && (value || state == next))
+                state = value ? next : "";
+        }
+        internal IEnumerable<string> TrueBools => bools.Where(b => b.Value).Select(b => b.Key);
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
         public void Play(string stateName) => state = stateName;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
@@ -408,14 +416,23 @@ namespace UnityEngine.SceneManagement
     {
         internal static string active = "";
         /// <summary>Like Unity, the scene changes at the end of the frame: every object not kept
-        /// on load is destroyed, and the host builds the new scene's objects.</summary>
-        public static void LoadScene(string sceneName) => Engine.pendingScene = sceneName;
+        /// on load is destroyed, and the host builds the new scene's objects and wakes them. A name
+        /// that the host has no scene for is an error.</summary>
+        public static void LoadScene(string sceneName)
+        {
+            Host.Builder(sceneName);
+            Engine.pendingScene = sceneName;
+        }
         public static Scene GetActiveScene() => new Scene { name = active };
     }
 }
 
 namespace UnityEngine.EventSystems
 {
+    using System.Collections.Generic;
+    using System.Linq;
+    using UnityEngine.Events;
+
     public class EventSystem : Behaviour
     {
         static EventSystem current_;
@@ -438,6 +455,31 @@ namespace UnityEngine.EventSystems
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+
+    public enum EventTriggerType { PointerClick, BeginDrag, EndDrag }
+
+    /// <summary>Calls what the scene set for each pointer event on this object.</summary>
+    public class EventTrigger : MonoBehaviour, IPointerClickHandler, IBeginDragHandler, IEndDragHandler
+    {
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public UnityEvent callback = new UnityEvent();
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        void Execute(EventTriggerType id)
+        {
+            foreach (Entry entry in triggers.Where(e => e.eventID == id))
+                entry.callback.Invoke();
+        }
+
+        public void OnPointerClick(PointerEventData eventData) => Execute(EventTriggerType.PointerClick);
+        public void OnBeginDrag(PointerEventData eventData) => Execute(EventTriggerType.BeginDrag);
+        public void OnEndDrag(PointerEventData eventData) => Execute(EventTriggerType.EndDrag);
+    }
 }
 
 namespace UnityEngine.UI

@@ -1,8 +1,5 @@
-using System.Linq;
-using DG.Tweening;
 using GoogleMobileAds.Api;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static MainScene;
@@ -10,29 +7,21 @@ using static Scenes;
 
 public class CommonTests
 {
-    static MinigamesBackgroundSound Music() =>
-        Obj("BackgroundMusic").Add<MinigamesBackgroundSound>().Sound("backgroundMusic");
-
     [Fact]
     public void BackgroundMusicFadesInStaysSingleAndLeavesInMainScene()
     {
-        Open("MiniGame_Spikes", () => Music());
+        Open("MiniGame_Spikes");
         AudioSource source = Find<MinigamesBackgroundSound>().GetComponent<AudioSource>();
         Assert.Equal("backgroundMusic", source.clip.name);
         Host.Run(0.2f);
         Assert.Equal(0.3f, source.volume, 3);
-        SceneManager.LoadScene("MiniGame_Kong");
-        Host.Frame();
-        Load("MiniGame_Kong", () => Music());
-        Host.Frame();
+        Reload("MiniGame_Kong");
         Assert.Single(Host.Objects, g => g.name == "BackgroundMusic");
         Assert.True(source);
-        SceneManager.LoadScene("MainScene");
-        Host.Frame();
-        Host.Frame();
+        Reload("MainScene");
         Assert.DoesNotContain(Host.Objects, g => g.name == "BackgroundMusic");
 
-        Open("MiniGame_Spikes", () => Music(), ("MUTE", 1));
+        Open("MiniGame_Spikes", ("MUTE", 1));
         Host.Run(0.2f);
         Assert.Empty(Find<MinigamesBackgroundSound>().GetComponent<AudioSource>().played);
     }
@@ -40,16 +29,8 @@ public class CommonTests
     [Fact]
     public void ButtonSoundsCoinsBobbingAndPauseInTheMinigames()
     {
-        GameObject coin = null;
-        Open("MiniGame_DoodleJump", () =>
-        {
-            MinigameTests.Common();
-            Obj("ButtonSound").Add<ButtonSoundManager>().Sound("buttonSound");
-            coin = Obj("Coin");
-            coin.Add<CoinsAnimation>();
-            Obj("DoodleJumpManager").Add<DoodleJumpManager>().Set("playButton", Btn("Button_Again")).Set("homeButton", Btn("Button_Home"))
-                .Set("pauseButton", Btn("Button_Pause")).Set("pausePanel", Obj("PausePanel", null, false));
-        }, ("COINS", 7));
+        Open("MiniGame_DoodleJump", ("COINS", 7));
+        GameObject coin = Host.Find("CoinIcon");
         Host.Press("ButtonSoundManager.ButtonSoundClick");
         Assert.Equal(1, Find<ButtonSoundManager>().Played());
         Host.Run(0.4f);
@@ -60,19 +41,20 @@ public class CommonTests
         Host.Press("Button_Pause");
         Assert.Equal(0f, Time.timeScale);
         Assert.True(GameObject.Find("PausePanel"));
-        Host.Press(MinigameTests.Continue.gameObject);
+        Host.Press("Button_Continue");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(GameObject.Find("PausePanel"));
         MinigamesCoinsManager.Instance.CurrentCoins = 3;
-        Assert.Equal("10", ((Text)Find<MinigamesStatsPanel>().Get("totalCoins")).text);
-        Host.Press("Button_Again");
+        Assert.Equal("10", Component<Text>("TotalCoins").text);
+        Host.Press("Button_Pause");
+        Host.Press("Button_Restart");
         Assert.Equal(10, PlayerPrefs.GetInt("COINS"));
     }
 
     [Fact]
     public void AdsLoadAnInterstitialAtStartAndMakeOneBanner()
     {
-        Open("MainScene", () => Obj("AdsManager").Add<AdsManager>());
+        Open("BirthScene");
         var interstitial = (InterstitialAd)AdsManager.Instance.Get("interstitial");
         Assert.True(interstitial.IsLoaded());
         AdsManager.Instance.ShowInterstitial();
@@ -84,8 +66,7 @@ public class CommonTests
         AdsManager.Instance.ShowBanner();
         AdsManager.Instance.ShowBanner();
         Assert.Equal(banners + 1, BannerView.Made);
-        SceneManager.LoadScene("MiniGame_Kong");
-        Host.Frame();
+        Reload("MiniGame_Kong");
         Assert.True(AdsManager.Instance);
     }
 
@@ -94,23 +75,23 @@ public class CommonTests
     [Fact]
     public void TweenSamplesMoveBackAndForthAndRunTheirSequence()
     {
-        Transform a = null, b = null, target = null;
-        Open("Samples", () =>
-        {
-            var basics = Obj("Basics").Add<Basics>();
-            basics.cubeA = a = Obj("CubeA").transform;
-            basics.cubeB = b = Obj("CubeB").transform;
-            b.position = new Vector3(1, 0, 0);
-            Obj("Sequences").Add<Sequences>().target = target = Obj("Target").transform;
-        });
+        Open("Basics");
+        Transform a = Host.Find("CubeA").transform, b = Host.Find("CubeB").transform;
         Host.Run(1f);
         Near(new Vector3(-2, 2, 0), a.position);
         Near(new Vector3(-1, 2, 0), b.position);
+        Host.Run(1f);
+        Near(Vector3.zero, a.position);
+        Host.Run(6.5f);
+        Assert.NotEqual(Vector3.zero, a.position);
+
+        Open("Sequences");
+        Transform target = Host.Find("Target").transform;
+        Host.Run(1f);
         Assert.Equal(2f, target.position.y, 3);
         Assert.Equal(135f, target.eulerAngles.y, 1);
         Assert.Equal(1f, target.localScale.y, 3);
         Host.Run(1f);
-        Near(Vector3.zero, a.position);
         Assert.Equal(0.2f, target.localScale.y, 3);
         Assert.Equal(4f, target.position.x, 3);
         Host.Run(2f);
@@ -121,6 +102,5 @@ public class CommonTests
         Host.Run(2.5f);
         Near(Vector3.zero, target.position);
         Assert.Equal(1f, target.localScale.y, 3);
-        Assert.NotEqual(Vector3.zero, a.position);
     }
 }

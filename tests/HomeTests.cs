@@ -80,7 +80,7 @@ public class HomeTests
         Assert.Equal(25, CoinsManager.Instance.coins);
         Assert.Equal(new[] { FoodType.sushi }, ShopFood.Instance.boughtFoods);
 
-        Reload("MainScene", Build);
+        Reload("MainScene");
         Assert.Equal(25, CoinsManager.Instance.coins);
         Assert.Equal("sushi x2", TableImage.sprite.name + " x" + Count.text);
     }
@@ -107,10 +107,9 @@ public class HomeTests
         Assert.Equal(0.12f, ProgressBarManager.Instance.progressBar.fillAmount, 3);
         Assert.True(Anim("eatingAnimation"));
 
-        AnimationsManager.Instance.player.Play("Eating");
         Feed();
         Assert.Equal("1", Count.text);
-        AnimationsManager.Instance.player.Play("Idle");
+        Host.Run(1.1f);
         Feed();
         Assert.Equal(0.74f, Needs.imageNeedsFood.fillAmount, 3);
         Assert.False(TableImage.gameObject.activeSelf);
@@ -142,9 +141,7 @@ public class CareTests
         Host.Touch(MainScene.SpongeTip, MainScene.Pet);
         Assert.Equal(0, Bubbles.childCount);
 
-        Host.Pointer(new Vector3(540, 960), true);
-        Host.Press("SpongeController.OnSpongeBeginDrag");
-        Host.Pointer(new Vector3(600, 1000), true);
+        Host.Drag(MainScene.Sponge, new Vector3(600, 1000));
         Host.Frame();
         Assert.NotEqual(Vector3.zero, MainScene.Sponge.transform.position);
         Host.Touch(MainScene.SpongeTip, MainScene.Pet);
@@ -160,20 +157,19 @@ public class CareTests
         Host.Leave(MainScene.SpongeTip, bubble);
         Assert.Equal(2, Bubbles.childCount);
         Sponge.CurrentBubblesCount = 2;
-        Host.Press("SpongeController.OnSpongeEndDrag");
+        Host.Drop(MainScene.Sponge);
         Assert.Equal(Vector3.zero, MainScene.Sponge.transform.position);
 
         Transform drops = (Transform)MainScene.ShowerTip.GetComponent<DropsSpawner>().Get("dropsContainer");
         Host.Frame();
         Assert.Equal(0, drops.childCount);
-        MainScene.Shower.transform.position = bubble.transform.position + Vector3.up * 3;
-        Host.Press("ShowerController.OnShowerBeginDrag");
+        Host.Drag(MainScene.Shower, Camera.main.WorldToScreenPoint(bubble.transform.position + Vector3.up * 3));
         Host.Run(0.5f);
         Assert.False(bubble);
         Assert.True(Needs.imageNeedsClear.fillAmount > 0.35f);
         Assert.True(ProgressBarManager.Instance.progressBar.fillAmount > 0.01f);
         Assert.NotEqual(0, drops.childCount);
-        Host.Press("ShowerController.OnShowerEndDrag");
+        Host.Drop(MainScene.Shower);
         int spawned = drops.childCount;
         Host.Run(1);
         Assert.Equal(spawned, drops.childCount);
@@ -198,7 +194,7 @@ public class CareTests
         Host.Run(1);
         Assert.Equal(1, BedroomManager.Instance.isSleepingModeOn);
         Host.Pause(true);
-        Scenes.Reload("MainScene", MainScene.Build);
+        Scenes.Reload("MainScene");
         Assert.Equal(1, BedroomManager.Instance.isSleepingModeOn);
         Assert.True(GameObject.Find("NightBedroom"));
         Assert.False(GameObject.Find("DayBedroom"));
@@ -211,9 +207,8 @@ public class CareTests
     public void TappingThePetPlaysOnceWhileTheTapPlays()
     {
         Scenes.Home();
-        AnimationsManager.Instance.PlayAnimationTap();
-        AnimationsManager.Instance.player.Play("Tap");
-        AnimationsManager.Instance.PlayAnimationTap();
+        Host.Click(MainScene.Pet);
+        Host.Click(MainScene.Pet);
         Assert.Equal(1, MainScene.Find<SoundsManager>().Played());
         Assert.True(AnimationsManager.Instance.player.GetBool("tapAnimation"));
         Host.Run(1.1f);

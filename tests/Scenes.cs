@@ -1,19 +1,17 @@
 /*
- * Scene data for the tests: the host's part. MainScene comes from the example; the other scenes
- * are built here the way their scene files would wire them.
+ * Test helpers: saved values, and the scenes opened through the example's builders.
  */
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
-using static MainScene;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public static class Scenes
 {
+    static Scenes() => World.Register();
+
     public static void Prefs(params (string key, object value)[] prefs)
     {
         foreach (var (key, value) in prefs)
@@ -26,30 +24,27 @@ public static class Scenes
     }
 
     /// <summary>A new world with these saved values, and the scene loaded and started.</summary>
-    public static void Open(string scene, Action build, params (string key, object value)[] prefs)
+    public static void Open(string scene, params (string key, object value)[] prefs)
     {
         Host.Reset();
         Prefs(prefs);
-        Load(scene, build);
-    }
-
-    public static void Load(string scene, Action build)
-    {
-        Host.Load(scene, build);
+        Host.Load(scene);
         Host.Frame();
     }
 
-    /// <summary>Leaves the scene as a scene change does, then loads it anew from the saved data.</summary>
-    public static void Reload(string scene, Action build)
+    /// <summary>Loads a scene as the code does: built at the end of the frame, started on the next.</summary>
+    public static void Reload(string scene)
     {
         SceneManager.LoadScene(scene);
         Host.Frame();
-        Load(scene, build);
+        Host.Frame();
     }
 
     public static float SecondsOfDay => (float)DateTime.Now.TimeOfDay.TotalSeconds;
 
-    public static void Home(params (string key, object value)[] prefs) => Open("MainScene", MainScene.Build, prefs);
+    public static void Home(params (string key, object value)[] prefs) => Open("MainScene", prefs);
 
     public static int Played(this Component c) => c.GetComponent<AudioSource>().played.Count;
+
+    public static T Component<T>(string name) => Host.Find(name).GetComponent<T>();
 }

@@ -8,70 +8,14 @@ using static Scenes;
 
 public class WardrobeTests
 {
-    public static void Shopkeeping()
-    {
-        Obj("Main Camera").Add<Camera>().tag = "MainCamera";
-        Obj("CoinsManager").Add<CoinsManager>();
-        Obj("SoundsManager").Add<SoundsManager>().Sound("purchaseSound");
-    }
-
-    static void PetWardrobe()
-    {
-        Shopkeeping();
-        Pet = Obj("Pet");
-        Pet.Add<Renderer>();
-        BuildWardrobe(Obj("Canvas"), Pet.Add<Animator>());
-        Obj("Launcher").Add<Launcher>().Set("wardrobeManager", Find<WardrobeManager>()).Set("coinsManager", Find<CoinsManager>());
-    }
-
-    static void Kitchen()
-    {
-        Shopkeeping();
-        Obj("RoomsBalanceManager").Add<RoomsBalanceManager>()
-            .Set("floors", Prices<FloorType>().Select(p => new FloorInfo { floorType = p.type, price = p.price }).ToArray())
-            .Set("fridges", Prices<FridgeType>().Select(p => new FridgeInfo { fridgeType = p.type, price = p.price }).ToArray())
-            .Set("walls", Prices<WallType>().Select(p => new WallInfo { wallType = p.type, price = p.price }).ToArray())
-            .Set("windows", Prices<WindowType>().Select(p => new WindowInfo { windowType = p.type, price = p.price }).ToArray());
-        Room<RoomsWardrobe>("_kitchen", "floor", "fridge", "wall", "window");
-        Obj("RoomsWardrobeManager").Add<RoomsWardrobeManager>().Set("roomsWardrobe", Find<RoomsWardrobe>());
-    }
-
-    static void Bedroom()
-    {
-        Shopkeeping();
-        Obj("BRoomsBalanceManager").Add<BRoomsBalanceManager>()
-            .Set("floors", Prices<BFloorType>().Select(p => new BFloorInfo { floorType = p.type, price = p.price }).ToArray())
-            .Set("beds", Prices<BedType>().Select(p => new BedInfo { bedType = p.type, price = p.price }).ToArray())
-            .Set("walls", Prices<BWallType>().Select(p => new BWallInfo { wallType = p.type, price = p.price }).ToArray())
-            .Set("lamps", Prices<LampType>().Select(p => new LampInfo { lampType = p.type, price = p.price }).ToArray());
-        var wardrobe = Room<BRoomsWardrobe>("_bedroom", "floor", "bed", "front", "pillow", "wall", "lamp", "switcher");
-        foreach (int i in new[] { 1, 2, 5, 11 })
-            wardrobe.Set($"switcher_{i}_bedroom", Art("switcher" + i));
-        Obj("BRoomsWardrobeManager").Add<BRoomsWardrobeManager>().Set("roomsWardrobe", wardrobe);
-    }
-
-    public static T Room<T>(string room, params string[] images) where T : Component
-    {
-        GameObject panel = Obj("Panel");
-        T wardrobe = Obj(typeof(T).Name).Add<T>();
-        foreach (string image in images)
-            wardrobe.Set(image + room, Ui<Image>(image, panel));
-        foreach (string part in new[] { "Floor", "Fridge", "Wall", "Window" })
-        {
-            Controls(wardrobe, panel, part, part);
-            wardrobe.Set("panel" + part + (part == "Window" ? "" : "s"), Obj("Panel" + part, panel));
-        }
-        return wardrobe;
-    }
-
     static Button Field(Component wardrobe, string name) => (Button)wardrobe.Get(name);
 
     /// <summary>Browses to item 1 (price 50), buys it, fails to buy item 2 (price 100) with too few
     /// coins, comes back, reloads the scene to find item 1 worn, then unequips it.</summary>
-    static void BuysEquipsAndKeeps(Action scene, string wardrobeType, string part, string single, Func<string> worn, string first)
+    static void BuysEquipsAndKeeps(string scene, string wardrobeType, string part, string single, Func<string> worn, string first)
     {
-        Open("Wardrobe", scene);
-        Component wardrobe = Host.Objects.SelectMany(g => new[] { g.GetComponent<MonoBehaviour>() }).First(c => c != null && c.GetType().Name == wardrobeType);
+        Open(scene);
+        Component wardrobe = Component<MonoBehaviour>(wardrobeType);
         Button prev = Field(wardrobe, "prev" + single + "Button"), next = Field(wardrobe, "next" + single + "Button");
         Button buy = Field(wardrobe, "buyButton" + part), unEquip = Field(wardrobe, "unEquipButton" + part);
         Assert.False(prev.interactable);
@@ -104,37 +48,38 @@ public class WardrobeTests
         Assert.False(buy.interactable);
 
         Host.Pause(true);
-        Reload("Wardrobe", scene);
+        Reload(scene);
         Assert.Equal(first, worn());
+        wardrobe = Component<MonoBehaviour>(wardrobeType);
         Host.Press(wardrobeType + ".UnEquip" + single);
         Host.Frame();
-        Assert.Empty(Host.Objects.Where(g => g.name == wardrobeType));
-        Load("Wardrobe", scene);
+        Assert.False(wardrobe);
+        Host.Frame();
         Assert.Equal("Default", worn());
         Assert.Equal(99, CoinsManager.Instance.coins);
     }
 
     [Fact]
     public void PetWardrobeColors() =>
-        BuysEquipsAndKeeps(PetWardrobe, "Wardrobe", "Color", "Color", () => Pet.GetComponent<Renderer>().material.mainTexture.name, "Yellow");
+        BuysEquipsAndKeeps("WardrobeScene", "Wardrobe", "Color", "Color", () => Pet.GetComponent<Renderer>().material.mainTexture.name, "Yellow");
 
     [Fact]
     public void PetWardrobeOutwear() =>
-        BuysEquipsAndKeeps(PetWardrobe, "Wardrobe", "Skirts", "Skirt",
+        BuysEquipsAndKeeps("WardrobeScene", "Wardrobe", "Skirts", "Skirt",
             () => Pet.transform.Cast<Transform>().FirstOrDefault(t => t.name.StartsWith("Outwear") && t.gameObject.activeSelf)?.name ?? "Default", "Outwear_1");
 
     [Fact]
     public void KitchenFloors() =>
-        BuysEquipsAndKeeps(Kitchen, "RoomsWardrobe", "Floor", "Floor", () => Find<RoomsWardrobe>().floor_kitchen.sprite.name, "Floor_1");
+        BuysEquipsAndKeeps("WardrobeRoomsScene_Kitchen", "RoomsWardrobe", "Floor", "Floor", () => Find<RoomsWardrobe>().floor_kitchen.sprite.name, "Floor_1");
 
     [Fact]
     public void BathroomToilets() =>
-        BuysEquipsAndKeeps(RoomsTests.Bathroom, "TRoomsWardrobe", "Fridge", "Fridge", () => Find<TRoomsWardrobe>().toilet_toilet.sprite.name, "Toilet_1");
+        BuysEquipsAndKeeps("WardrobeRoomsScene_Toilet", "TRoomsWardrobe", "Fridge", "Fridge", () => Find<TRoomsWardrobe>().toilet_toilet.sprite.name, "Toilet_1");
 
     [Fact]
     public void BedroomLampsMoveTheirSwitcher()
     {
-        BuysEquipsAndKeeps(Bedroom, "BRoomsWardrobe", "Window", "Window", () => Find<BRoomsWardrobe>().lamp_bedroom.sprite.name, "Lamp_1");
+        BuysEquipsAndKeeps("WardrobeRoomsScene_Bedroom", "BRoomsWardrobe", "Window", "Window", () => Find<BRoomsWardrobe>().lamp_bedroom.sprite.name, "Lamp_1");
         BRoomsWardrobe bedroom = Find<BRoomsWardrobe>();
         Assert.Equal("switcher1", bedroom.switcher_bedroom.sprite.name);
         bedroom.NextWindow();
