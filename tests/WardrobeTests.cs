@@ -87,5 +87,11 @@ public class WardrobeTests
         Assert.Equal(19.5f, bedroom.switcher_bedroom.rectTransform.localPosition.y, 3);
         bedroom.NextWindow();
         Assert.False(bedroom.switcher_bedroom.enabled);
+        bedroom.NextFridge();
+        bedroom.BuyFridge();
+        Host.Quit();
+        Assert.Equal(1, PlayerPrefs.GetInt("ROOMS_WARDROBE_BED"));
+        Reload("WardrobeRoomsScene_Bedroom");
+        Assert.Equal("Blanket_1", Find<BRoomsWardrobe>().bed_bedroom.sprite.name);
     }
 }
