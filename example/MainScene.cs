@@ -23,11 +23,15 @@ public static class MainScene
 
     public static T Ui<T>(string name, GameObject parent = null) where T : Component => Obj(name, parent).Add<T>();
 
-    public static Button Btn(string name, GameObject parent = null)
+    /// <summary>A button; call is the onClick call that the scene file gives it.</summary>
+    public static Button Btn(string name, GameObject parent = null, UnityAction call = null)
     {
         GameObject go = Obj(name, parent);
         go.Add<Image>();
-        return go.Add<Button>();
+        Button button = go.Add<Button>();
+        if (call != null)
+            button.onClick.AddListener(call);
+        return button;
     }
 
     public static Sprite Art(string name) => new Sprite { name = name };
@@ -58,12 +62,14 @@ public static class MainScene
         Obj("RoomTransitionManager").Add<RoomTransitionManager>()
             .Set("dirtObjects", Obj("Dirt", canvas, false)).Set("rooms", new[] { day, night });
 
-        GameObject zzz = Obj("Zzz", night, false);
-        Obj("BedroomManager").Add<BedroomManager>()
-            .Set("panelNight", Obj("PanelNight", canvas, false))
-            .Set("disableLight", Btn("Button_LightOff", night)).Set("enableLight", Btn("Button_LightOn", night))
-            .Set("zzzObjects", zzz).Set("switcher", Obj("Switcher", night).Add<Animator>())
-            .Set("sleepSound", Obj("SleepSound", night, false));
+        GameObject zzz = Obj("Zzz", canvas, false);
+        BedroomManager bedroom = Obj("BedroomManager").Add<BedroomManager>();
+        Button lightOn = Btn("Button_LightOn", canvas, bedroom.EnableLight);
+        lightOn.gameObject.SetActive(false);
+        bedroom.Set("panelNight", Obj("PanelNight", canvas, false))
+            .Set("disableLight", Btn("Button_LightOff", canvas, bedroom.DisableLight)).Set("enableLight", lightOn)
+            .Set("zzzObjects", zzz).Set("switcher", Obj("Switcher", canvas).Add<Animator>())
+            .Set("sleepSound", Obj("SleepSound", canvas, false));
         GameObject zzzPrefab = Host.Prefab("Zzz", z => z.Add<Image>());
         zzzPrefab.Add<ZzzBehavior>().speed = 0.05f;
         Obj("BedroomZzzManager").Add<BedroomZzzManager>().Set("prefabZzz", zzzPrefab)
@@ -137,10 +143,10 @@ public static class MainScene
             .Set("dishes", Obj("Dishes", shop)).Set("foodTablePanelWithDish", tablePanel).Set("table", Obj("Table", kitchen))
             .Set("foodPrice", Ui<Text>("FoodPrice", shop)).Set("foodName", Ui<Text>("FoodName", shop)).Set("coins", Ui<Text>("ShopCoins", shop));
         shopFood.basket = basket;
-        shopFood.prevFoodTableButton = Btn("Button_PrevFoodTable", kitchen);
-        shopFood.nextFoodTableButton = Btn("Button_NextFoodTable", kitchen);
-        shopFood.prevFoodShopButton = Btn("Button_PrevSection", shop);
-        shopFood.nextFoodShopButton = Btn("Button_NextSection", shop);
+        shopFood.prevFoodTableButton = Btn("Button_PrevFoodTable", kitchen, shopFood.PrevFoodTable);
+        shopFood.nextFoodTableButton = Btn("Button_NextFoodTable", kitchen, shopFood.NextFoodTable);
+        shopFood.prevFoodShopButton = Btn("Button_PrevSection", shop, shopFood.PrevSection);
+        shopFood.nextFoodShopButton = Btn("Button_NextSection", shop, shopFood.NextSection);
         Obj("ShopManager").Add<ShopManager>().Set("shopFood", shopFood).Set("shopFoodPanel", shop)
             .Set("buttonsFoods", Obj("ButtonsFoods", shop)).Set("sectionBasketCoins", Obj("SectionBasketCoins", shop));
     }
@@ -155,15 +161,15 @@ public static class MainScene
         GameObject panel = Obj("PanelWardrobe", canvas);
         Wardrobe wardrobe = Obj("Wardrobe").Add<Wardrobe>().Set("player", pet.GetComponent<Renderer>())
             .Set("parentGlass", Obj("Glasses", pet.gameObject)).Set("parentHats", Obj("Hats", pet.gameObject));
+        WardrobeManager manager = Obj("WardrobeManager").Add<WardrobeManager>().Set("wardrobe", wardrobe).Set("player", pet);
         foreach (string part in new[] { "Color", "Glass", "Hats", "Skirts" })
-            Controls(wardrobe, panel, part, part == "Hats" ? "Hat" : part == "Skirts" ? "Skirt" : part);
+            Controls(wardrobe, manager, panel, part, part == "Hats" ? "Hat" : part == "Skirts" ? "Skirt" : part);
         wardrobe.panelColors = Obj("PanelColors", panel);
         wardrobe.panelGlasses = Obj("PanelGlasses", panel);
         wardrobe.panelHats = Obj("PanelHats", panel);
         wardrobe.panelSkirts = Obj("PanelSkirts", panel);
         wardrobe.skirtPrefabs = Enumerable.Range(1, 20).Select(i => Obj("Outwear_" + i, pet.gameObject, false)).ToList();
-        Obj("WardrobeManager").Add<WardrobeManager>().Set("wardrobe", wardrobe).Set("player", pet)
-            .scrollView = new[] { wardrobe.panelColors, wardrobe.panelGlasses, wardrobe.panelHats, wardrobe.panelSkirts };
+        manager.scrollView = new[] { wardrobe.panelColors, wardrobe.panelGlasses, wardrobe.panelHats, wardrobe.panelSkirts };
     }
 
     /// <summary>A price for each member of an item enum: 0 for the Default, then 50, 100, ...</summary>
@@ -171,15 +177,20 @@ public static class MainScene
         ((T[])Enum.GetValues(typeof(T))).Select((t, i) => (t, 50 * i)).ToArray();
 
     /// <summary>The price text and buy, equip, unequip, previous and next buttons of one wardrobe
-    /// part, named as the wardrobe's fields are (textPriceFloor, buyButtonFloor, prevFloorButton...).</summary>
-    public static void Controls(Component wardrobe, GameObject panel, string part, string single)
+    /// part, named as the wardrobe's fields are (textPriceFloor, buyButtonFloor, prevFloorButton...).
+    /// Each calls that part's method (BuyFloor...); a buy goes through the manager where it offers one.</summary>
+    public static void Controls(Component wardrobe, Component manager, GameObject panel, string part, string single)
     {
         wardrobe.Set("textPrice" + part, Ui<Text>("Price" + part, panel));
+        Component buyer = manager.GetType().GetMethod("Buy" + single) != null ? manager : wardrobe;
         foreach (string action in new[] { "buy", "equip", "unEquip" })
-            wardrobe.Set(action + "Button" + part, Btn(action + part, panel));
-        wardrobe.Set("prev" + single + "Button", Btn("prev" + single, panel));
-        wardrobe.Set("next" + single + "Button", Btn("next" + single, panel));
+            wardrobe.Set(action + "Button" + part, Btn(action + part, panel, Call(action == "buy" ? buyer : wardrobe, action + single)));
+        wardrobe.Set("prev" + single + "Button", Btn("prev" + single, panel, Call(wardrobe, "Prev" + single)));
+        wardrobe.Set("next" + single + "Button", Btn("next" + single, panel, Call(wardrobe, "Next" + single)));
     }
+
+    static UnityAction Call(Component target, string method) =>
+        (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, char.ToUpper(method[0]) + method.Substring(1));
 
     static void BuildBathroom(GameObject canvas)
     {
@@ -203,10 +214,11 @@ public static class MainScene
         Obj("Hose").Add<StretchHose>().Set("downPosition", ShowerTip.transform).Set("upPosition", Obj("HoseTop").transform);
 
         World.BathroomDecor(canvas);
-        Button close = Btn("Button_CloseMachine", canvas);
+        var machine = Obj("WashMachine", canvas).Add<WashMachineBehavior>();
+        Button close = Btn("Button_CloseMachine", canvas, machine.CloseMachine);
         close.gameObject.SetActive(false);
-        var machine = Obj("WashMachine", canvas).Add<WashMachineBehavior>().Set("washMachine", Ui<Image>("Machine", canvas))
-            .Set("buttonOpen", Btn("Button_OpenMachine", canvas)).Set("buttonClose", close);
+        machine.Set("washMachine", Ui<Image>("Machine", canvas))
+            .Set("buttonOpen", Btn("Button_OpenMachine", canvas, machine.OpenMachine)).Set("buttonClose", close);
         for (int i = 1; i <= 11; i++)
             machine.Set("washMachineOpen_" + i, Art("machine_open_" + i)).Set("washMachineClosed_" + i, Art("machine_closed_" + i));
     }

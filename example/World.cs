@@ -105,8 +105,7 @@ public static class World
             .Set("fridges", Prices<FridgeType>().Select(p => new FridgeInfo { fridgeType = p.type, price = p.price }).ToArray())
             .Set("walls", Prices<WallType>().Select(p => new WallInfo { wallType = p.type, price = p.price }).ToArray())
             .Set("windows", Prices<WindowType>().Select(p => new WindowInfo { windowType = p.type, price = p.price }).ToArray());
-        RoomsWardrobe wardrobe = Room<RoomsWardrobe>(null, "_kitchen", "floor", "fridge", "wall", "window");
-        LauncherFor(Obj("RoomsWardrobeManager").Add<RoomsWardrobeManager>().Set("roomsWardrobe", wardrobe), Find<CoinsManager>());
+        LauncherFor(Room<RoomsWardrobe, RoomsWardrobeManager>(null, "_kitchen", "floor", "fridge", "wall", "window"), Find<CoinsManager>());
     }
 
     static void ToiletScene()
@@ -123,8 +122,7 @@ public static class World
             .Set("toilets", Prices<ToiletType>().Select(p => new ToiletInfo { toiletType = p.type, price = p.price }).ToArray())
             .Set("walls", Prices<TWallType>().Select(p => new TWallInfo { wallType = p.type, price = p.price }).ToArray())
             .Set("machines", Prices<MachineType>().Select(p => new MachineInfo { machineType = p.type, price = p.price }).ToArray());
-        TRoomsWardrobe wardrobe = Room<TRoomsWardrobe>(canvas, "_toilet", "floor", "toilet", "wall", "machine");
-        return Obj("TRoomsWardrobeManager").Add<TRoomsWardrobeManager>().Set("roomsWardrobe", wardrobe);
+        return Room<TRoomsWardrobe, TRoomsWardrobeManager>(canvas, "_toilet", "floor", "toilet", "wall", "machine");
     }
 
     static void BedroomScene()
@@ -135,27 +133,28 @@ public static class World
             .Set("beds", Prices<BedType>().Select(p => new BedInfo { bedType = p.type, price = p.price }).ToArray())
             .Set("walls", Prices<BWallType>().Select(p => new BWallInfo { wallType = p.type, price = p.price }).ToArray())
             .Set("lamps", Prices<LampType>().Select(p => new LampInfo { lampType = p.type, price = p.price }).ToArray());
-        var wardrobe = Room<BRoomsWardrobe>(null, "_bedroom", "floor", "bed", "front", "pillow", "wall", "lamp", "switcher");
+        Room<BRoomsWardrobe, BRoomsWardrobeManager>(null, "_bedroom", "floor", "bed", "front", "pillow", "wall", "lamp", "switcher");
+        BRoomsWardrobe wardrobe = Find<BRoomsWardrobe>();
         foreach (int i in new[] { 1, 2, 5, 11 })
             wardrobe.Set($"switcher_{i}_bedroom", Art("switcher" + i));
-        Obj("BRoomsWardrobeManager").Add<BRoomsWardrobeManager>().Set("roomsWardrobe", wardrobe);
         LauncherFor(Find<CoinsManager>());
     }
 
-    /// <summary>A room wardrobe: the room's images (floor_kitchen...) and, for each of its four
-    /// parts, the price, buttons and panel that the wardrobe's fields name.</summary>
-    static T Room<T>(GameObject parent, string room, params string[] images) where T : Component
+    /// <summary>A room wardrobe and its manager: the room's images (floor_kitchen...) and, for each of
+    /// its four parts, the price, buttons and panel that the wardrobe's fields name.</summary>
+    static TManager Room<T, TManager>(GameObject parent, string room, params string[] images) where T : Component where TManager : Component
     {
         GameObject panel = Obj(typeof(T).Name + "Panel", parent);
         T wardrobe = Obj(typeof(T).Name).Add<T>();
+        TManager manager = Obj(typeof(TManager).Name).Add<TManager>().Set("roomsWardrobe", wardrobe);
         foreach (string image in images)
             wardrobe.Set(image + room, Ui<Image>(image, panel));
         foreach (string part in new[] { "Floor", "Fridge", "Wall", "Window" })
         {
-            Controls(wardrobe, panel, part, part);
+            Controls(wardrobe, manager, panel, part, part);
             wardrobe.Set("panel" + part + (part == "Window" ? "" : "s"), Obj("Panel" + part, panel));
         }
-        return wardrobe;
+        return manager;
     }
 
     static void TweenBasics()
