@@ -409,11 +409,12 @@ public class ShopFood : MonoBehaviour
             foodImageInBasket.GetComponent<Image>().SetNativeSize();
             foodImageInBasket.name = "Image_" + foodInfo.foodType.ToString();
 
+            idFoodTable = boughtFoods.IndexOf(foodType);
             LoadBoughtFoodInTable(foodType);
             Save();
+            SetActiveFoodsElements();
         }
         CheckButtonsSwitchFoodsTable();
-        SetActiveFoodsElements();
     }
 
     public void Save()
@@ -439,9 +440,7 @@ public class ShopFood : MonoBehaviour
     /// </summary>
     public void LoadFoodInfo(FoodType foodType)
     {
-        currentFoodType = foodType;
-
-        var foodInfo = BalanceManager_Food.Instance.Foods.First(food => food.foodType == currentFoodType);
+        var foodInfo = BalanceManager_Food.Instance.Foods.First(food => food.foodType == foodType);
 
         foodImageShadow.GetComponent<Image>().sprite = foodInfo.spriteFoodShadow;
         foodImageShadow.GetComponent<Image>().SetNativeSize();

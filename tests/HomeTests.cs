@@ -98,8 +98,10 @@ public class HomeTests
     {
         Home(("IMAGE_FOOD_PROGRESS", 0.5f), ("TIME_EXIT", SecondsOfDay));
         Host.Press("ShopManager.OpenShopFood");
+        Host.Press("Food_apple");
         Host.Press("Food_banana");
         Host.Press("Food_banana");
+        Host.Press("Button_NextSection");
         Host.Frame();
         Feed();
         Assert.Equal("1", Count.text);
@@ -112,6 +114,9 @@ public class HomeTests
         Host.Run(1.1f);
         Feed();
         Assert.Equal(0.74f, Needs.imageNeedsFood.fillAmount, 3);
+        Assert.Equal("apple x1", TableImage.sprite.name + " x" + Count.text);
+        Host.Run(1.1f);
+        Feed();
         Assert.False(TableImage.gameObject.activeSelf);
         Assert.Empty(ShopFood.Instance.boughtFoods);
     }
