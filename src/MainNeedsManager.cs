@@ -66,8 +66,8 @@ public class MainNeedsManager : MonoBehaviour
     /// <summary>
     /// Start decays the bars by timeIdle seconds times the per-second rate, divided by 100. After
     /// 3600 s away, food loses 3600 × 0.017 / 100 = 0.612, cleanliness loses 0.36, and sleep loses
-    /// 0.612, or gains 1.224 in sleeping mode. A bar already at 0 is left alone, and Image clamps
-    /// the result to 0..1.
+    /// 0.612, or gains 1.224 in sleeping mode. A bar already at 0 is left alone, except sleep in
+    /// sleeping mode, and Image clamps the result to 0..1.
     /// </summary>
     void Start()
     {
@@ -124,8 +124,8 @@ public class MainNeedsManager : MonoBehaviour
         if (BedroomManager.Instance.isSleepingModeOn == 0 && imageNeedsSleep.fillAmount > 0)
             imageNeedsSleep.fillAmount -= TimeManager.Instance.timeIdle * countPointForSecondIdleSleep / 100f;
 
-        // Если режим сна и наполненность больше нуля - прибавляем к ней ПОВЫШЕНИЕ за время отсутствия: секунды простоя умножаем на 0.017f (countPointForSecondIdleSleep) * 2
-        if (BedroomManager.Instance.isSleepingModeOn == 1 && imageNeedsSleep.fillAmount > 0)
+        // Если режим сна - прибавляем к ней ПОВЫШЕНИЕ за время отсутствия: секунды простоя умножаем на 0.017f (countPointForSecondIdleSleep) * 2
+        if (BedroomManager.Instance.isSleepingModeOn == 1)
             imageNeedsSleep.fillAmount += TimeManager.Instance.timeIdle * 2f * countPointForSecondIdleSleep / 100f;
     }
     // Метод Обновления (Наполняемости) шкал потребностей:

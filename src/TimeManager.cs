@@ -1,8 +1,8 @@
 /*
- * Measures how long the game was closed, in seconds of the time of day. Start converts the current
- * clock time to seconds and saves it as TIME_ENTER. It then reads the TIME_EXIT that SaveExitTime
- * wrote on the last pause or quit and stores the difference in timeIdle, which MainNeedsManager
- * uses to decay the needs.
+ * Measures how long the game was closed. Start converts the current clock time to seconds of the
+ * day and saves it as TIME_ENTER. It then reads the TIME_EXIT and DAYS_EXIT (the day's number) that
+ * SaveExitTime wrote on the last pause or quit and stores the difference in timeIdle, which
+ * MainNeedsManager uses to decay the needs. A save without DAYS_EXIT counts as closed today.
  */
 using System;
 using UnityEngine;
@@ -39,19 +39,20 @@ public class TimeManager : MonoBehaviour
         secondsEnter = DateTime.Now.TimeOfDay.Seconds;
         minutesEnter = DateTime.Now.TimeOfDay.Minutes;
         hoursEnter = DateTime.Now.TimeOfDay.Hours;
-        daysEnter = DateTime.Now.TimeOfDay.Days;
+        daysEnter = (DateTime.Now.Date - DateTime.MinValue).Days;
 
-        // Записываем все эти секунды, минуты, часы, дни converted в секунды и получаем в итоге значение timeEnter
-        timeEnter = secondsEnter + minutesEnter * 60f + hoursEnter * 60f * 60f + daysEnter * 24f * 60f * 60f;
+        // Записываем все эти секунды, минуты, часы converted в секунды и получаем в итоге значение timeEnter
+        timeEnter = secondsEnter + minutesEnter * 60f + hoursEnter * 60f * 60f;
 
         // Получаем сохранённое значение времени выхода из PlayerPrefs под ключом " TIME_EXIT "
         timeExit = PlayerPrefs.GetFloat("TIME_EXIT", timeExit);
+        daysExit = PlayerPrefs.GetFloat("DAYS_EXIT", daysEnter);
 
         // Записываем значение TIME_ENTER в PlayerPrefs под ключом TIME_ENTER
         PlayerPrefs.SetFloat("TIME_ENTER", timeEnter);
 
         // Получаем время, проведённое вне игры - разница timeEnter - timeExit
-        timeIdle = timeEnter - timeExit;
+        timeIdle = timeEnter - timeExit + (daysEnter - daysExit) * 24f * 60f * 60f;
     }
     // МЕТОД СОХРАНЕНИЯ ВРЕМЕНИ ПРИ ВЫХОДЕ ИЗ ИГРЫ
     public void SaveExitTime()
@@ -59,12 +60,12 @@ public class TimeManager : MonoBehaviour
         secondsExit = DateTime.Now.TimeOfDay.Seconds;
         minutesExit = DateTime.Now.TimeOfDay.Minutes;
         hoursExit = DateTime.Now.TimeOfDay.Hours;
-        daysExit = DateTime.Now.TimeOfDay.Days;
-        // Uses the same formula as on entry: 14:30:15 gives 15 + 30 × 60 + 14 × 3600 = 52215.
-        // TimeOfDay is under one day, so the days term adds zero and the value stays between 0 and
-        // 86399.
-        timeExit = secondsExit + minutesExit * 60f + hoursExit * 60f * 60f + daysExit * 24f * 60f * 60f;
+        daysExit = (DateTime.Now.Date - DateTime.MinValue).Days;
+        // Uses the same formula as on entry: 14:30:15 gives 15 + 30 × 60 + 14 × 3600 = 52215, a
+        // value between 0 and 86399; the day is saved apart, so Start counts whole days as well.
+        timeExit = secondsExit + minutesExit * 60f + hoursExit * 60f * 60f;
         // Записываем значение TIME_EXIT в PlayerPrefs под ключом TIME_EXIT
         PlayerPrefs.SetFloat("TIME_EXIT", timeExit);
+        PlayerPrefs.SetFloat("DAYS_EXIT", daysExit);
     }
 }

@@ -18,13 +18,17 @@ public class HomeTests
         Host.Frame();
     }
 
+    /// <summary>The game closed that many seconds ago, saved as the time of day and the day.</summary>
     [Theory]
-    [InlineData(0, 0.288f, 0.54f, 0.288f)]
-    [InlineData(1, 0.288f, 0.54f, 1f)]
-    public void NeedsFallForTheHourTheGameWasClosed(int sleeping, float food, float clear, float sleep)
+    [InlineData(3600, 0, 0.9f, 0.288f, 0.54f, 0.288f)]
+    [InlineData(3600, 1, 0.9f, 0.288f, 0.54f, 1f)]
+    [InlineData(3600, 1, 0f, 0.288f, 0.54f, 1f)]
+    [InlineData(86400, 0, 0.9f, 0f, 0f, 0f)]
+    public void NeedsFallForTheTimeTheGameWasClosed(int secondsAgo, int sleeping, float sleepBefore, float food, float clear, float sleep)
     {
-        Home(("IMAGE_FOOD_PROGRESS", 0.9f), ("IMAGE_CLEAR_PROGRESS", 0.9f), ("IMAGE_SLEEP_PROGRESS", 0.9f),
-            ("TIME_EXIT", SecondsOfDay - 3600), ("IS_SLEEPING_MODE", sleeping));
+        System.DateTime exit = System.DateTime.Now.AddSeconds(-secondsAgo);
+        Home(("IMAGE_FOOD_PROGRESS", 0.9f), ("IMAGE_CLEAR_PROGRESS", 0.9f), ("IMAGE_SLEEP_PROGRESS", sleepBefore), ("IS_SLEEPING_MODE", sleeping),
+            ("TIME_EXIT", (float)exit.TimeOfDay.TotalSeconds), ("DAYS_EXIT", (float)(exit.Date - System.DateTime.MinValue).Days));
         Assert.Equal(food, Needs.imageNeedsFood.fillAmount, 3);
         Assert.Equal(clear, Needs.imageNeedsClear.fillAmount, 3);
         Assert.Equal(sleep, Needs.imageNeedsSleep.fillAmount, 3);
@@ -235,6 +239,7 @@ public class CareTests
         foreach (string key in new[] { "IMAGE_FOOD_PROGRESS", "PROGRESSBAR_LOADING_PROGRESS", "IS_SLEEPING_MODE", "WARDROBE_COLOR", "COUNT_BOUGHT_FOODS" })
             Assert.True(PlayerPrefs.HasKey(key), key);
         Assert.InRange(Scenes.SecondsOfDay - PlayerPrefs.GetFloat("TIME_EXIT"), 0f, 2f);
+        Assert.Equal((System.DateTime.Today - System.DateTime.MinValue).Days, PlayerPrefs.GetFloat("DAYS_EXIT"));
         PlayerPrefs.DeleteAll();
         Host.Quit();
         Assert.True(PlayerPrefs.HasKey("TIME_EXIT"));
