@@ -1,6 +1,6 @@
 /*
  * Initializes Google Mobile Ads on Start and loads one interstitial up front. It offers methods
- * that show a top smart banner and that interstitial. The object survives scene loads and is
+ * that show a top smart banner and that interstitial, loading the next one as each is shown. The object survives scene loads and is
  * reached through the static Instance.
  */
 using UnityEngine;
@@ -52,11 +52,13 @@ public class AdsManager : MonoBehaviour
     // Interstitial
     public void ShowInterstitial()
     {
-        // Shows only when loading has finished. Otherwise the call does nothing, and no new
-        // request is made here.
+        // Shows only when loading has finished. Otherwise the call does nothing. An interstitial
+        // shows once, so a shown one is replaced by a new one that starts loading.
         if (interstitial.IsLoaded())
         {
             interstitial.Show();
+            interstitial = new InterstitialAd(interId);
+            interstitial.LoadAd(new AdRequest.Builder().Build());
         }
     }
 }

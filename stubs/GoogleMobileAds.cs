@@ -1,7 +1,7 @@
 /*
  * Stand-in for the mobile ad service (GoogleMobileAds.Api), not the service: no ad is ever shown
- * or fetched. A load completes at once, so IsLoaded and Show can be followed; the counts are what
- * the host reads.
+ * or fetched. A load completes at once, so IsLoaded and Show can be followed; an interstitial shows
+ * once, as the service's does, and then needs a new one. The counts are what the host reads.
  */
 namespace GoogleMobileAds.Api
 {
@@ -37,6 +37,7 @@ namespace GoogleMobileAds.Api
         {
             if (loaded)
                 Shown++;
+            loaded = false;
         }
     }
 

@@ -59,6 +59,10 @@ public class CommonTests
         Assert.True(interstitial.IsLoaded());
         AdsManager.Instance.ShowInterstitial();
         Assert.Equal(1, interstitial.Shown);
+        var next = (InterstitialAd)AdsManager.Instance.Get("interstitial");
+        Assert.True(next.IsLoaded());
+        AdsManager.Instance.ShowInterstitial();
+        Assert.Equal(1, next.Shown);
         var notLoaded = new InterstitialAd("unit");
         AdsManager.Instance.Set("interstitial", notLoaded).ShowInterstitial();
         Assert.Equal(0, notLoaded.Shown);
