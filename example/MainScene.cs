@@ -55,6 +55,7 @@ public static class MainScene
     public static void Build()
     {
         GameObject canvas = Obj("Canvas");
+        canvas.transform.position = new Vector3(540, 960, 0); // a screen-space canvas sits at the screen's centre
         Obj("Main Camera").Add<Camera>().tag = "MainCamera";
 
         Obj("TimeManager").Add<TimeManager>();

@@ -39,16 +39,16 @@ public class LevelMapManager : MonoBehaviour
         // Контент будет опускаться либо подниматься на определенное кол-во уровней (мы таким образом его двигаем).
         if (currentLevel >= 0 && currentLevel <= 10)
         {
-            content.GetComponent<RectTransform>().anchoredPosition = new Vector2(content.transform.position.x, 3623f);
+            content.GetComponent<RectTransform>().anchoredPosition = new Vector2(content.GetComponent<RectTransform>().anchoredPosition.x, 3623f);
         }
         if (currentLevel >= 11 && currentLevel <= 20)
         {
-            content.GetComponent<RectTransform>().anchoredPosition = new Vector2(content.transform.position.x, 2041f);
+            content.GetComponent<RectTransform>().anchoredPosition = new Vector2(content.GetComponent<RectTransform>().anchoredPosition.x, 2041f);
         }
         // A level above 30 matches none of these bands, so the content keeps its position.
         if (currentLevel >= 21 && currentLevel <= 30)
         {
-            content.GetComponent<RectTransform>().anchoredPosition = new Vector2(content.transform.position.x, 244f);
+            content.GetComponent<RectTransform>().anchoredPosition = new Vector2(content.GetComponent<RectTransform>().anchoredPosition.x, 244f);
         }
     }
 }

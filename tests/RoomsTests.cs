@@ -47,7 +47,7 @@ public class LevelTests
         var images = (GameObject[])Find<LevelMapManager>().Get("levelImages");
         Assert.Equal(Enumerable.Range(0, 30).Select(i => i == highlighted ? "level_current" : "level"), images.Select(g => g.GetComponent<Image>().sprite.name));
         Assert.Equal("7", images[6].GetComponentInChildren<Text>().text);
-        Assert.Equal(scroll, Component<RectTransform>("LevelMapContent").anchoredPosition.y);
+        Assert.Equal(new Vector2(0, scroll), Component<RectTransform>("LevelMapContent").anchoredPosition);
     }
 }
 
