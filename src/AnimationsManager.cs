@@ -84,14 +84,14 @@ public class AnimationsManager : MonoBehaviour
     public void PlayAnimationTap()
     {
         // Проверяем не проигрывается ли уже анимация тапа - это нужно для того, чтобы исключить повторный запуск анимации поверх самой себя
-        if (!player.GetCurrentAnimatorStateInfo(0).IsName("Tap"))
+        if (!player.GetCurrentAnimatorStateInfo(0).IsName("Tap") && !player.GetBool("tapAnimation"))
         {
             // Если анимации тапа нет - запускаем одноименную анимацию
             player.SetBool("tapAnimation", true);
             // Воспроизводим звук этой анимации
             SoundsManager.Instance.PlayTapPlayerSound();
-            // WaitForSecondTap clears the flag after one second; the state check above stops a
-            // second tap from restarting the animation or the sound while it still plays.
+            // WaitForSecondTap clears the flag after one second; the state and flag checks above stop
+            // a second tap from restarting the animation or the sound while it still plays.
             StartCoroutine(WaitForSecondTap());
         }
     }

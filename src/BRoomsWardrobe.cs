@@ -617,7 +617,7 @@ public class BRoomsWardrobe : MonoBehaviour
         if (boughtFloors.Contains(currentFloorType))
         {
             buyButtonFloor.interactable = false;
-            equipButtonFloor.gameObject.SetActive(true);
+            equipButtonFloor.gameObject.SetActive(currentFloorType != floorType);
             equipButtonFloor.interactable = true;
             unEquipButtonFloor.gameObject.SetActive(true);
         }
@@ -663,7 +663,7 @@ public class BRoomsWardrobe : MonoBehaviour
         if (boughtFridges.Contains(currentFridgeType))
         {
             buyButtonFridge.interactable = false;
-            equipButtonFridge.gameObject.SetActive(true);
+            equipButtonFridge.gameObject.SetActive(currentFridgeType != fridgeType);
             equipButtonFridge.interactable = true;
             unEquipButtonFridge.gameObject.SetActive(true);
         }
@@ -709,7 +709,7 @@ public class BRoomsWardrobe : MonoBehaviour
         if (boughtWalls.Contains(currentWallType))
         {
             buyButtonWall.interactable = false;
-            equipButtonWall.gameObject.SetActive(true);
+            equipButtonWall.gameObject.SetActive(currentWallType != wallType);
             equipButtonWall.interactable = true;
             unEquipButtonWall.gameObject.SetActive(true);
         }
@@ -755,7 +755,7 @@ public class BRoomsWardrobe : MonoBehaviour
         if (boughtWindows.Contains(currentWindowType))
         {
             buyButtonWindow.interactable = false;
-            equipButtonWindow.gameObject.SetActive(true);
+            equipButtonWindow.gameObject.SetActive(currentWindowType != windowType);
             equipButtonWindow.interactable = true;
             unEquipButtonWindow.gameObject.SetActive(true);
         }

@@ -1,7 +1,7 @@
 /*
  * Runs the bedroom sleep cycle. Turning the light off starts sleep when the Sleep need is not
  * full. While sleeping, each frame adds to the Sleep need and the progress bar until Sleep fills,
- * which ends sleep. The flag is restored from PlayerPrefs at Start and written back only by Save.
+ * which turns the light on and ends sleep. The flag is restored from PlayerPrefs at Start and written back only by Save.
  * Each light toggle raises the switch animator's clickSwitcher flag and lowers it half a second
  * later.
  */
@@ -68,10 +68,10 @@ public class BedroomManager : MonoBehaviour
             isSleepingModeOn = 1;
             zzzObjects.SetActive(true);
             AnimationsManager.Instance.PlayAnimationSleep();
-            switcher.SetBool("clickSwitcher", true);
-            StartCoroutine(WaitForSecondTap());
 			sleepSound.SetActive(true);
 		}
+        switcher.SetBool("clickSwitcher", true);
+        StartCoroutine(WaitForSecondTap());
     }
 
     public void EnableLight()
@@ -109,7 +109,7 @@ public class BedroomManager : MonoBehaviour
             ProgressBarManager.Instance.ProgressBarUpdate(0.001f);
         }
         else
-            isSleepingModeOn = 0;
+            EnableLight();
     }
 
     public void Save()

@@ -39,7 +39,7 @@ public class BedroomZzzManager : MonoBehaviour
             zzz.transform.SetParent(zzzParent.transform);
             zzz.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
             zzz.GetComponent<RectTransform>().localPosition = zzzParent.transform.localPosition;
-            zzz.transform.eulerAngles = new Vector3(transform.localRotation.x, transform.localRotation.y, Random.Range(-35, 16));
+            zzz.transform.eulerAngles = new Vector3(transform.localRotation.eulerAngles.x, transform.localRotation.eulerAngles.y, Random.Range(-35, 16));
             zzz.transform.position = spawnPoint.position;
         }
     }

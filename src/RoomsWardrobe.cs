@@ -418,7 +418,7 @@ public class RoomsWardrobe : MonoBehaviour
         {
             buyButtonFloor.interactable = false;
 
-            equipButtonFloor.gameObject.SetActive(true);
+            equipButtonFloor.gameObject.SetActive(currentFloorType != floorType);
             equipButtonFloor.interactable = true;
 
             unEquipButtonFloor.gameObject.SetActive(true);
@@ -457,7 +457,7 @@ public class RoomsWardrobe : MonoBehaviour
         {
             buyButtonFridge.interactable = false;
 
-            equipButtonFridge.gameObject.SetActive(true);
+            equipButtonFridge.gameObject.SetActive(currentFridgeType != fridgeType);
             equipButtonFridge.interactable = true;
 
             unEquipButtonFridge.gameObject.SetActive(true);
@@ -496,7 +496,7 @@ public class RoomsWardrobe : MonoBehaviour
         {
             buyButtonWall.interactable = false;
 
-            equipButtonWall.gameObject.SetActive(true);
+            equipButtonWall.gameObject.SetActive(currentWallType != wallType);
             equipButtonWall.interactable = true;
 
             unEquipButtonWall.gameObject.SetActive(true);
@@ -535,7 +535,7 @@ public class RoomsWardrobe : MonoBehaviour
         {
             buyButtonWindow.interactable = false;
 
-            equipButtonWindow.gameObject.SetActive(true);
+            equipButtonWindow.gameObject.SetActive(currentWindowType != windowType);
             equipButtonWindow.interactable = true;
 
             unEquipButtonWindow.gameObject.SetActive(true);

@@ -398,7 +398,7 @@ public class TRoomsWardrobe : MonoBehaviour
 		if (boughtFloors.Contains(currentFloorType))
 		{
 			buyButtonFloor.interactable = false;
-			equipButtonFloor.gameObject.SetActive(true);
+			equipButtonFloor.gameObject.SetActive(currentFloorType != floorType);
 			equipButtonFloor.interactable = true;
 			unEquipButtonFloor.gameObject.SetActive(true);
 		}
@@ -440,7 +440,7 @@ public class TRoomsWardrobe : MonoBehaviour
 		if (boughtFridges.Contains(currentFridgeType))
 		{
 			buyButtonFridge.interactable = false;
-			equipButtonFridge.gameObject.SetActive(true);
+			equipButtonFridge.gameObject.SetActive(currentFridgeType != fridgeType);
 			equipButtonFridge.interactable = true;
 			unEquipButtonFridge.gameObject.SetActive(true);
 		}
@@ -482,7 +482,7 @@ public class TRoomsWardrobe : MonoBehaviour
 		if (boughtWalls.Contains(currentWallType))
 		{
 			buyButtonWall.interactable = false;
-			equipButtonWall.gameObject.SetActive(true);
+			equipButtonWall.gameObject.SetActive(currentWallType != wallType);
 			equipButtonWall.interactable = true;
 			unEquipButtonWall.gameObject.SetActive(true);
 		}
@@ -524,7 +524,7 @@ public class TRoomsWardrobe : MonoBehaviour
 		if (boughtWindows.Contains(currentWindowType))
 		{
 			buyButtonWindow.interactable = false;
-			equipButtonWindow.gameObject.SetActive(true);
+			equipButtonWindow.gameObject.SetActive(currentWindowType != windowType);
 			equipButtonWindow.interactable = true;
 			unEquipButtonWindow.gameObject.SetActive(true);
 		}

@@ -349,7 +349,7 @@ public class Wardrobe : MonoBehaviour
         GameObject glass = Instantiate(Resources.Load($"Wardrobe/Glasses/{glassType.ToString()}")) as GameObject;
         glass.transform.SetParent(parentGlass.transform);
         glass.GetComponent<Transform>().localPosition = new Vector3(0, -0.054f, -0.202f);
-        glass.GetComponent<Transform>().localRotation = new Quaternion(0, 0, 0, 0);
+        glass.GetComponent<Transform>().localRotation = Quaternion.identity;
         glass.GetComponent<Transform>().localScale = new Vector3(1, 1, 1);
 
         currentGlassType = glassType;
@@ -371,7 +371,7 @@ public class Wardrobe : MonoBehaviour
         GameObject hat = Instantiate(Resources.Load($"Wardrobe/Hats/{hatType.ToString()}")) as GameObject;
         hat.transform.SetParent(parentHats.transform);
         hat.GetComponent<Transform>().localPosition = new Vector3(0, -0.039f, 0.108f);
-        hat.GetComponent<Transform>().localRotation = new Quaternion(0, 0, 0, 0);
+        hat.GetComponent<Transform>().localRotation = Quaternion.identity;
         hat.GetComponent<Transform>().localScale = new Vector3(1, 1, 1);
 
         currentHatType = hatType;
@@ -522,7 +522,7 @@ public class Wardrobe : MonoBehaviour
         {
             buyButtonColor.interactable = false;
             
-            equipButtonColor.gameObject.SetActive(true);
+            equipButtonColor.gameObject.SetActive(currentColorType != colorType);
             equipButtonColor.interactable = true;
 
             unEquipButtonColor.gameObject.SetActive(true);
@@ -568,7 +568,7 @@ public class Wardrobe : MonoBehaviour
         {
             buyButtonGlass.interactable = false;
             
-            equipButtonGlass.gameObject.SetActive(true);
+            equipButtonGlass.gameObject.SetActive(currentGlassType != glassType);
             equipButtonGlass.interactable = true;
 
             unEquipButtonGlass.gameObject.SetActive(true);
@@ -614,7 +614,7 @@ public class Wardrobe : MonoBehaviour
         {
             buyButtonHats.interactable = false;
             
-            equipButtonHats.gameObject.SetActive(true);
+            equipButtonHats.gameObject.SetActive(currentHatType != hatType);
             equipButtonHats.interactable = true;
             
             unEquipButtonHats.gameObject.SetActive(true);
@@ -660,7 +660,7 @@ public class Wardrobe : MonoBehaviour
         {
             buyButtonSkirts.interactable = false;
             
-            equipButtonSkirts.gameObject.SetActive(true);
+            equipButtonSkirts.gameObject.SetActive(currentSkirtType != skirtType);
             equipButtonSkirts.interactable = true;
 
             unEquipButtonSkirts.gameObject.SetActive(true);
