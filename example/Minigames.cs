@@ -187,7 +187,7 @@ public static class Minigames
         Rigidbody2D body = Obj("StickBody").Add<Rigidbody2D>();
         body.gravityScale = 0;
         body.gameObject.Add<BoxCollider2D>();
-        Obj("StickManager").Add<StickManager>().Set("player", player).Set("stick", fill).Set("stickRigid", body);
+        Obj("StickManager").Add<StickManager>().Set("player", Obj("StickPlayer")).Set("stick", fill).Set("stickRigid", body);
     }
 
     static GameObject Platform(GameObject root)

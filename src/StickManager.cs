@@ -22,7 +22,7 @@ public class StickManager : MonoBehaviour
 
     private void StartAnimation()
     {
-        if(stick.fillAmount <= 100f)
+        if(stick.fillAmount < 1f)
             {
             loading_progress += Time.deltaTime * 50;
             roundLoad = (int) Mathf.RoundToInt(loading_progress);
@@ -49,6 +49,7 @@ public class StickManager : MonoBehaviour
         }
         if(Input.GetMouseButtonUp(0))
         {
+            canMoving = true;
             stickRigid.AddForce(new Vector2(1000, 0) * 100);
             stickRigid.GetComponent<BoxCollider2D>().size = new Vector2(10, stick.fillAmount * 1000);
 
@@ -59,6 +60,7 @@ public class StickManager : MonoBehaviour
 				stick.transform.rotation = Quaternion.Euler(0, 0, -90);
 				stickRigid.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
             }
+            loading_progress = 0;
         }
 
         Debug.Log(stick.transform.eulerAngles.z);

@@ -219,6 +219,12 @@ public class StickHeroTests
         Host.Frame();
         Assert.True(body.velocity.x > 1000);
         Assert.Equal(fill.fillAmount * 1000, body.GetComponent<BoxCollider2D>().size.y, 1);
+        Host.Run(1f);
+        Assert.Equal(250f, Host.Find("StickPlayer").transform.localPosition.x, 0);
+
+        Host.Pointer(Vector3.zero, true);
+        Host.Run(0.2f);
+        Assert.Equal(0.1f, fill.fillAmount, 2);
     }
 }
 
