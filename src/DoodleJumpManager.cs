@@ -37,8 +37,11 @@ public class DoodleJumpManager : MonoBehaviour
 
     private void SetupPauseMenuButtons()
     {
+        MinigamesPausePanel.Instance.homeButton.onClick.RemoveListener(GoHome);
         MinigamesPausePanel.Instance.homeButton.onClick.AddListener(GoHome);
+        MinigamesPausePanel.Instance.continueButton.onClick.RemoveListener(Continue);
         MinigamesPausePanel.Instance.continueButton.onClick.AddListener(Continue);
+        MinigamesPausePanel.Instance.restartButton.onClick.RemoveListener(Restart);
         MinigamesPausePanel.Instance.restartButton.onClick.AddListener(Restart);
     }
 

@@ -58,7 +58,8 @@ public class DoodlePlayerController : MonoBehaviour
     private void JumpSound()
     {
         int chance = Random.Range(0, 101);
-        MinigamesSoundManager.Instance.PlaySound(MinigameSoundLibrary.Instance.MinigameSound[Random.Range(1, 4)]);
+        if (chance <= voiceChance)
+            MinigamesSoundManager.Instance.PlaySound(MinigameSoundLibrary.Instance.MinigameSound[Random.Range(1, 4)]);
     }
 
     private void SetSpeed()

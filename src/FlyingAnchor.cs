@@ -21,5 +21,5 @@ public class FlyingAnchor : MonoBehaviour
         }
     }
 
-    private Vector2 GetRandomTarget() => Random.insideUnitCircle + new Vector2(0, transform.position.y);
+    private Vector2 GetRandomTarget() => Random.insideUnitCircle + startPosition;
 }

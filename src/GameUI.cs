@@ -41,13 +41,11 @@ public class GameUI : MonoBehaviour {
 
     void Restart()
     {
-        SoundManager.GetInstance().MakeClickSound();
         GameManager.GetInstance().Restart();
     }
 
     void Quit()
     {
-        SoundManager.GetInstance().MakeClickSound();
         GameManager.GetInstance().Quit();
     }
 
@@ -74,8 +72,11 @@ public class GameUI : MonoBehaviour {
     }
     void SetupPauseMenuButtons()
     {
+        MinigamesPausePanel.Instance.homeButton.onClick.RemoveListener(GoHome);
         MinigamesPausePanel.Instance.homeButton.onClick.AddListener(GoHome);
+        MinigamesPausePanel.Instance.continueButton.onClick.RemoveListener(Continue);
         MinigamesPausePanel.Instance.continueButton.onClick.AddListener(Continue);
+        MinigamesPausePanel.Instance.restartButton.onClick.RemoveListener(ReloadScene);
         MinigamesPausePanel.Instance.restartButton.onClick.AddListener(ReloadScene);
     }
 

@@ -63,8 +63,11 @@ public class KongManager : MonoBehaviour
 
     private void SetupPauseMenuButtons()
     {
+        MinigamesPausePanel.Instance.homeButton.onClick.RemoveListener(GoHome);
         MinigamesPausePanel.Instance.homeButton.onClick.AddListener(GoHome);
+        MinigamesPausePanel.Instance.continueButton.onClick.RemoveListener(Continue);
         MinigamesPausePanel.Instance.continueButton.onClick.AddListener(Continue);
+        MinigamesPausePanel.Instance.restartButton.onClick.RemoveListener(RestartGame);
         MinigamesPausePanel.Instance.restartButton.onClick.AddListener(RestartGame);
     }
 

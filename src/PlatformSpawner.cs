@@ -82,7 +82,7 @@ public class PlatformSpawner : MonoBehaviour
                     platformInstance.SetParent(platformLayer);
                     spawnedObjects.Add(platformInstance);
 
-                    int coinChance = Random.Range(1, 2);
+                    int coinChance = Random.Range(1, 3);
 
                     if (coinChance == 1)
                     {
@@ -98,6 +98,7 @@ public class PlatformSpawner : MonoBehaviour
 
                     Transform ropeInstance = Instantiate(rope, new Vector2(0, platformPosition.y), Quaternion.identity);
                     ropeInstance.SetParent(platformLayer);
+                    spawnedObjects.Add(ropeInstance);
 
                     break;
                 case 3:
@@ -117,6 +118,7 @@ public class PlatformSpawner : MonoBehaviour
             {
                 Transform cloudInstance = Instantiate(cloud, new Vector2(0, platformPosition.y), Quaternion.identity);
                 cloudInstance.SetParent(platformLayer);
+                spawnedObjects.Add(cloudInstance);
                 cloudInstance.GetComponent<SpriteRenderer>().sprite = cloudSprites[Random.Range(0, cloudSprites.Length)];
             }
         }

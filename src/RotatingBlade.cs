@@ -6,10 +6,10 @@ public class RotatingBlade : MonoBehaviour
 
     void Update() {
         if(clockwise) {
-            transform.Rotate(Vector3.forward * -10f);
+            transform.Rotate(Vector3.forward * -600f * Time.deltaTime);
         }
         else {
-            transform.Rotate(Vector3.forward * 10f);
+            transform.Rotate(Vector3.forward * 600f * Time.deltaTime);
         }
     }
 }

@@ -87,8 +87,11 @@ public class SpikesManager : MonoBehaviour
     }
 
     void SetupPauseMenuButtons() {
+        MinigamesPausePanel.Instance.homeButton.onClick.RemoveListener(GoHome);
         MinigamesPausePanel.Instance.homeButton.onClick.AddListener(GoHome);
+        MinigamesPausePanel.Instance.continueButton.onClick.RemoveListener(Continue);
         MinigamesPausePanel.Instance.continueButton.onClick.AddListener(Continue);
+        MinigamesPausePanel.Instance.restartButton.onClick.RemoveListener(ReplayButton);
         MinigamesPausePanel.Instance.restartButton.onClick.AddListener(ReplayButton);
     }
 

@@ -245,9 +245,9 @@ public class DoodleTests
         Assert.False(hint);
         Assert.True(player.GetComponent<Animator>().GetBool("jump"));
         Assert.True(player.transform.position.y > 2);
-        Assert.NotEmpty(MinigameTests.Sounds);
         Host.Run(1.5f);
         Assert.True(player.GetComponent<Rigidbody2D>().velocity.y > 0);
+        Assert.NotEmpty(MinigameTests.Sounds); // a voice on some jumps
 
         player.transform.position = new Vector3(2.9f, 40, 0);
         Host.Frame();
