@@ -1,7 +1,7 @@
 /*
  * Initializes Google Mobile Ads on Start and loads one interstitial up front. It offers methods
- * that show a top smart banner and that interstitial, loading the next one as each is shown. The object survives scene loads and is
- * reached through the static Instance.
+ * that show a top smart banner and that interstitial, loading the next one as each is shown. The
+ * object survives scene loads and is reached through the static Instance.
  */
 using UnityEngine;
 using GoogleMobileAds.Api;

@@ -1,9 +1,9 @@
 /*
  * Runs the bedroom sleep cycle. Turning the light off starts sleep when the Sleep need is not
  * full. While sleeping, each frame adds to the Sleep need and the progress bar until Sleep fills,
- * which turns the light on and ends sleep. The flag is restored from PlayerPrefs at Start and written back only by Save.
- * Each light toggle raises the switch animator's clickSwitcher flag and lowers it half a second
- * later.
+ * which turns the light on and ends sleep. The flag is restored from PlayerPrefs at Start and
+ * written back only by Save. Each light toggle raises the switch animator's clickSwitcher flag and
+ * lowers it half a second later.
  */
 using System.Collections;
 using UnityEngine;
