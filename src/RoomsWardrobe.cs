@@ -88,17 +88,17 @@ public class RoomsWardrobe : MonoBehaviour
     void Start()
     {
         // Получение из памяти
-        floorType = (FloorType)UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_FLOOR");
-        idFloor = UnityEngine.PlayerPrefs.GetInt("ID_FLOOR");
+        floorType = (FloorType)PlayerPrefs.GetInt("ROOMS_WARDROBE_FLOOR");
+        idFloor = PlayerPrefs.GetInt("ID_FLOOR");
 
-        fridgeType = (FridgeType)UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_FRIDGE");
-        idFridge = UnityEngine.PlayerPrefs.GetInt("ID_FRIDGE");
+        fridgeType = (FridgeType)PlayerPrefs.GetInt("ROOMS_WARDROBE_FRIDGE");
+        idFridge = PlayerPrefs.GetInt("ID_FRIDGE");
 
-        wallType = (WallType)UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_WALL");
-        idWall = UnityEngine.PlayerPrefs.GetInt("ID_WALL");
+        wallType = (WallType)PlayerPrefs.GetInt("ROOMS_WARDROBE_WALL");
+        idWall = PlayerPrefs.GetInt("ID_WALL");
 
-        windowType = (WindowType)UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_WINDOW");
-        idWindow = UnityEngine.PlayerPrefs.GetInt("ID_WINDOW");
+        windowType = (WindowType)PlayerPrefs.GetInt("ROOMS_WARDROBE_WINDOW");
+        idWindow = PlayerPrefs.GetInt("ID_WINDOW");
 
 
         SetFloor(floorType);
@@ -109,33 +109,33 @@ public class RoomsWardrobe : MonoBehaviour
 
         // Получение из памяти
 
-        int boughtFloorsCount = UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_FLOORS_COUNT");
-        int boughtFridgesCount = UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_FRIDGES_COUNT");
-        int boughtWallsCount = UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_WALLS_COUNT");
-        int boughtWindowsCount = UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_WINDOWS_COUNT");
+        int boughtFloorsCount = PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_FLOORS_COUNT");
+        int boughtFridgesCount = PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_FRIDGES_COUNT");
+        int boughtWallsCount = PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_WALLS_COUNT");
+        int boughtWindowsCount = PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_WINDOWS_COUNT");
 
 
         for (int i = 0; i < boughtFloorsCount; i++)
         {
-            FloorType floorType = (FloorType)UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_FLOOR" + i);
+            FloorType floorType = (FloorType)PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_FLOOR" + i);
             boughtFloors.Add(floorType);            
         }
 
         for (int i = 0; i < boughtFridgesCount; i++)
         {
-            FridgeType fridgeType = (FridgeType)UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_FRIDGE" + i);
+            FridgeType fridgeType = (FridgeType)PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_FRIDGE" + i);
             boughtFridges.Add(fridgeType);
         }
 
         for (int i = 0; i < boughtWallsCount; i++)
         {
-            WallType wallType = (WallType)UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_WALL" + i);
+            WallType wallType = (WallType)PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_WALL" + i);
             boughtWalls.Add(wallType);
         }
 
         for (int i = 0; i < boughtWindowsCount; i++)
         {
-            WindowType windowType = (WindowType)UnityEngine.PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_WINDOW" + i);
+            WindowType windowType = (WindowType)PlayerPrefs.GetInt("ROOMS_WARDROBE_BOUGHT_WINDOW" + i);
             boughtWindows.Add(windowType);
         }
 
@@ -325,8 +325,8 @@ public class RoomsWardrobe : MonoBehaviour
 
     public void SetFloor(FloorType floorType)
     {
-        UnityEngine.Texture2D texture = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Rooms/Kitchen/Floors/" + floorType.ToString());
-        UnityEngine.Sprite newSprite = UnityEngine.Sprite.Create(texture, new UnityEngine.Rect(0, 0, texture.width, texture.height), new UnityEngine.Vector2(0.5f, 0.5f));
+        Texture2D texture = (Texture2D)Resources.Load("Rooms/Kitchen/Floors/" + floorType.ToString());
+        Sprite newSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         floor_kitchen.sprite = newSprite;
         currentFloorType = floorType;
 
@@ -337,8 +337,8 @@ public class RoomsWardrobe : MonoBehaviour
 
     public void SetFridge(FridgeType fridgeType)
     {
-        UnityEngine.Texture2D texture = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Rooms/Kitchen/Fridges/" + fridgeType.ToString());
-        UnityEngine.Sprite newSprite = UnityEngine.Sprite.Create(texture, new UnityEngine.Rect(0, 0, texture.width, texture.height), new UnityEngine.Vector2(0.5f, 0.5f));
+        Texture2D texture = (Texture2D)Resources.Load("Rooms/Kitchen/Fridges/" + fridgeType.ToString());
+        Sprite newSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         fridge_kitchen.sprite = newSprite;
         currentFridgeType = fridgeType;
 
@@ -349,8 +349,8 @@ public class RoomsWardrobe : MonoBehaviour
 
     public void SetWall(WallType wallType)
     {
-        UnityEngine.Texture2D texture = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Rooms/Kitchen/Walls/" + wallType.ToString());
-        UnityEngine.Sprite newSprite = UnityEngine.Sprite.Create(texture, new UnityEngine.Rect(0, 0, texture.width, texture.height), new UnityEngine.Vector2(0.5f, 0.5f));
+        Texture2D texture = (Texture2D)Resources.Load("Rooms/Kitchen/Walls/" + wallType.ToString());
+        Sprite newSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         wall_kitchen.sprite = newSprite;
         currentWallType = wallType;
 
@@ -361,8 +361,8 @@ public class RoomsWardrobe : MonoBehaviour
 
     public void SetWindow(WindowType windowType)
     {
-        UnityEngine.Texture2D texture = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Rooms/Kitchen/Windows/" + windowType.ToString());
-        UnityEngine.Sprite newSprite = UnityEngine.Sprite.Create(texture, new UnityEngine.Rect(0, 0, texture.width, texture.height), new UnityEngine.Vector2(0.5f, 0.5f));
+        Texture2D texture = (Texture2D)Resources.Load("Rooms/Kitchen/Windows/" + windowType.ToString());
+        Sprite newSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         window_kitchen.sprite = newSprite;
         currentWindowType = windowType;
 
@@ -374,37 +374,37 @@ public class RoomsWardrobe : MonoBehaviour
 
     public void Save()
     {
-        UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_FLOOR", (int)floorType);
-        UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_FLOORS_COUNT", boughtFloors.Count);
+        PlayerPrefs.SetInt("ROOMS_WARDROBE_FLOOR", (int)floorType);
+        PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_FLOORS_COUNT", boughtFloors.Count);
 
-        UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_FRIDGE", (int)fridgeType);
-        UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_FRIDGES_COUNT", boughtFridges.Count);
+        PlayerPrefs.SetInt("ROOMS_WARDROBE_FRIDGE", (int)fridgeType);
+        PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_FRIDGES_COUNT", boughtFridges.Count);
 
-        UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_WALL", (int)wallType);
-        UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_WALLS_COUNT", boughtWalls.Count);
+        PlayerPrefs.SetInt("ROOMS_WARDROBE_WALL", (int)wallType);
+        PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_WALLS_COUNT", boughtWalls.Count);
 
-        UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_WINDOW", (int)windowType);
-        UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_WINDOWS_COUNT", boughtWindows.Count);
+        PlayerPrefs.SetInt("ROOMS_WARDROBE_WINDOW", (int)windowType);
+        PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_WINDOWS_COUNT", boughtWindows.Count);
 
 
         for (int i = 0; i < boughtFloors.Count; i++)            
         {
-            UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_FLOOR" + i, (int)boughtFloors[i]);
+            PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_FLOOR" + i, (int)boughtFloors[i]);
         }
 
         for (int i = 0; i < boughtFridges.Count; i++)
         {
-            UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_FRIDGE" + i, (int)boughtFridges[i]);
+            PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_FRIDGE" + i, (int)boughtFridges[i]);
         }
 
         for (int i = 0; i < boughtWalls.Count; i++)
         {
-            UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_WALL" + i, (int)boughtWalls[i]);
+            PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_WALL" + i, (int)boughtWalls[i]);
         }
 
         for (int i = 0; i < boughtWindows.Count; i++)
         {
-            UnityEngine.PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_WINDOW" + i, (int)boughtWindows[i]);
+            PlayerPrefs.SetInt("ROOMS_WARDROBE_BOUGHT_WINDOW" + i, (int)boughtWindows[i]);
         }
     }
 
@@ -575,7 +575,7 @@ public class RoomsWardrobe : MonoBehaviour
         floorType = currentFloorType;
         equipButtonFloor.gameObject.SetActive(false);
         unEquipButtonFloor.gameObject.SetActive(true);
-        UnityEngine.PlayerPrefs.SetInt("ID_FLOOR", idFloor);
+        PlayerPrefs.SetInt("ID_FLOOR", idFloor);
 
         if (floorType == FloorType.Default)
         {
@@ -590,7 +590,7 @@ public class RoomsWardrobe : MonoBehaviour
         fridgeType = currentFridgeType;
         equipButtonFridge.gameObject.SetActive(false);
         unEquipButtonFridge.gameObject.SetActive(true);
-        UnityEngine.PlayerPrefs.SetInt("ID_FRIDGE", idFridge);
+        PlayerPrefs.SetInt("ID_FRIDGE", idFridge);
 
         if (fridgeType == FridgeType.Default)
         {
@@ -605,7 +605,7 @@ public class RoomsWardrobe : MonoBehaviour
         wallType = currentWallType;
         equipButtonWall.gameObject.SetActive(false);
         unEquipButtonWall.gameObject.SetActive(true);
-        UnityEngine.PlayerPrefs.SetInt("ID_WALL", idWall);
+        PlayerPrefs.SetInt("ID_WALL", idWall);
 
         if (wallType == WallType.Default)
         {
@@ -620,7 +620,7 @@ public class RoomsWardrobe : MonoBehaviour
         windowType = currentWindowType;
         equipButtonWindow.gameObject.SetActive(false);
         unEquipButtonWindow.gameObject.SetActive(true);
-        UnityEngine.PlayerPrefs.SetInt("ID_WINDOW", idWindow);
+        PlayerPrefs.SetInt("ID_WINDOW", idWindow);
 
         if (windowType == WindowType.Default)
         {
@@ -636,7 +636,7 @@ public class RoomsWardrobe : MonoBehaviour
     {
         SetFloor(FloorType.Default);
         floorType = currentFloorType;
-        UnityEngine.PlayerPrefs.SetInt("ID_FLOOR", 0);
+        PlayerPrefs.SetInt("ID_FLOOR", 0);
         Save();
 
         panelFloors.SetActive(false);
@@ -647,7 +647,7 @@ public class RoomsWardrobe : MonoBehaviour
     {
         SetFridge(FridgeType.Default);
         fridgeType = currentFridgeType;
-        UnityEngine.PlayerPrefs.SetInt("ID_FRIDGE", 0);        
+        PlayerPrefs.SetInt("ID_FRIDGE", 0);        
         Save();
 
         panelFridges.SetActive(false);
@@ -658,7 +658,7 @@ public class RoomsWardrobe : MonoBehaviour
     {
         SetWall(WallType.Default);
         wallType = currentWallType;
-        UnityEngine.PlayerPrefs.SetInt("ID_WALL", 0);
+        PlayerPrefs.SetInt("ID_WALL", 0);
         Save();
 
         panelWalls.SetActive(false);
@@ -669,7 +669,7 @@ public class RoomsWardrobe : MonoBehaviour
     {
         SetWindow(WindowType.Default);
         windowType = currentWindowType;
-        UnityEngine.PlayerPrefs.SetInt("ID_WINDOW", 0);
+        PlayerPrefs.SetInt("ID_WINDOW", 0);
         Save();
 
         panelWindow.SetActive(false);
