@@ -170,13 +170,13 @@ public class BRoomsWardrobe : MonoBehaviour
 
         #endregion
 
-        floors.AddRange(((BFloorType[])System.Enum.GetValues(typeof(BFloorType))).Cast<BFloorType>());
-        fridges.AddRange(((BedType[])System.Enum.GetValues(typeof(BedType))).Cast<BedType>());
-        walls.AddRange(((BWallType[])System.Enum.GetValues(typeof(BWallType))).Cast<BWallType>());
-        windows.AddRange(((LampType[])System.Enum.GetValues(typeof(LampType))).Cast<LampType>());
+        floors.AddRange(System.Enum.GetValues(typeof(BFloorType)).Cast<BFloorType>());
+        fridges.AddRange(System.Enum.GetValues(typeof(BedType)).Cast<BedType>());
+        walls.AddRange(System.Enum.GetValues(typeof(BWallType)).Cast<BWallType>());
+        windows.AddRange(System.Enum.GetValues(typeof(LampType)).Cast<LampType>());
 
-        pillows.AddRange(((PillowType[])System.Enum.GetValues(typeof(PillowType))).Cast<PillowType>());
-        fronts.AddRange(((FrontType[])System.Enum.GetValues(typeof(FrontType))).Cast<FrontType>());
+        pillows.AddRange(System.Enum.GetValues(typeof(PillowType)).Cast<PillowType>());
+        fronts.AddRange(System.Enum.GetValues(typeof(FrontType)).Cast<FrontType>());
 
         CheckBoughtedFloor();
         CheckButtonsSwitchFloors();

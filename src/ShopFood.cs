@@ -55,7 +55,7 @@ public class ShopFood : MonoBehaviour
         idFoodTable = PlayerPrefs.GetInt("ID_FOOD_TABLE");
         countBoughtFoods = PlayerPrefs.GetInt("COUNT_BOUGHT_FOODS");
 
-        foods.AddRange(((FoodType[])System.Enum.GetValues(typeof(FoodType))).Cast<FoodType>());
+        foods.AddRange(System.Enum.GetValues(typeof(FoodType)).Cast<FoodType>());
 
         for (int i = 0; i < foods.Count; i++)
         {

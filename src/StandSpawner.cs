@@ -15,7 +15,7 @@ public class StandSpawner : MonoBehaviour {
         screenWidth = 2f * Camera.main.aspect * Camera.main.orthographicSize;
         var posX = -screenWidth / 2;
         var position = new Vector3(posX, stand.transform.position.y, stand.transform.position.z);
-        currentStand = Instantiate(stand, position, Quaternion.identity) as GameObject;
+        currentStand = Instantiate(stand, position, Quaternion.identity);
         currentStand.transform.parent = transform;
         nextStand = SpawnStand(0);
         pendingStand = SpawnStand(screenWidth);
@@ -26,11 +26,11 @@ public class StandSpawner : MonoBehaviour {
     {
         float posX = Random.Range(neareast.position.x + distance, farthest.position.x + distance);
         Vector3 spawnPosition = new Vector3(posX, neareast.position.y, neareast.position.z);
-        GameObject newStand = Instantiate(stand, spawnPosition, Quaternion.identity) as GameObject;
+        GameObject newStand = Instantiate(stand, spawnPosition, Quaternion.identity);
         newStand.transform.localScale += Random.Range(-0.8f, 0.2f) * Vector3.right;
         newStand.transform.parent = transform;
 
-        GameObject newcoind = Instantiate(coinPrefab, new Vector3(posX, -2.7f, 0), Quaternion.identity) as GameObject;
+        GameObject newcoind = Instantiate(coinPrefab, new Vector3(posX, -2.7f, 0), Quaternion.identity);
         newcoind.transform.SetParent(newStand.transform);
 
         return newStand;

@@ -25,7 +25,7 @@ public class StickManager : MonoBehaviour
         if(stick.fillAmount < 1f)
             {
             loading_progress += Time.deltaTime * 50;
-            roundLoad = (int) Mathf.RoundToInt(loading_progress);
+            roundLoad = Mathf.RoundToInt(loading_progress);
             stick.fillAmount = (loading_progress / 100);
         }
         if (roundLoad == 100)
