@@ -44,7 +44,7 @@ public class PlayerController : MonoBehaviour
 
     void Splash()
     {
-        GameObject particles = Instantiate(this.particles, new Vector2(transform.position.x, -4.25f), Quaternion.identity);
+        Instantiate(particles, new Vector2(transform.position.x, -4.25f), Quaternion.identity);
         SoundManager.GetInstance().MakeDeadSound();
     }
 

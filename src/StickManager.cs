@@ -15,11 +15,6 @@ public class StickManager : MonoBehaviour
 
     private bool canMoving;
 
-    public StickManager()
-    {
-        
-    }
-
     private void StartAnimation()
     {
         if(stick.fillAmount < 1f)
