@@ -66,9 +66,9 @@ public class PlatformSpawner : MonoBehaviour
         }
     }
 
-    private void PlatformGenerator(float floatValue)
+    private void PlatformGenerator(float maxHeight)
     {
-        for (float i = spawnPlatformsTo; i <= floatValue; i += Random.Range(2f, 3f))
+        for (float i = spawnPlatformsTo; i <= maxHeight; i += Random.Range(2f, 3f))
         {
             float randomXPos = Random.Range(DoodleCameraController.Instance.CameraLeftBound + 0.6f, DoodleCameraController.Instance.CameraRightBound - 0.6f);
             platformType = Random.Range(1, 4);
@@ -122,6 +122,6 @@ public class PlatformSpawner : MonoBehaviour
                 cloudInstance.GetComponent<SpriteRenderer>().sprite = cloudSprites[Random.Range(0, cloudSprites.Length)];
             }
         }
-        spawnPlatformsTo = floatValue + 1;
+        spawnPlatformsTo = maxHeight + 1;
     }
 }

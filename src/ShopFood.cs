@@ -387,7 +387,7 @@ public class ShopFood : MonoBehaviour
     public void BuyFood(FoodType foodType)
     {
         var foodInfo = BalanceManager_Food.Instance.Foods.First(food => food.foodType == foodType);
-        GameObject NeddParrent = EventSystem.current.currentSelectedGameObject;
+        GameObject selectedButton = EventSystem.current.currentSelectedGameObject;
         if (CoinsManager.Instance.coins >= foodInfo.price)
         {
             CoinsManager.Instance.coins -= foodInfo.price;
@@ -403,7 +403,7 @@ public class ShopFood : MonoBehaviour
             SoundsManager.Instance.PlayFoodButtonSound();
             var foodImageInBasket = Instantiate(foodImage);
             foodImageInBasket.transform.SetParent(basket.transform);
-            foodImageInBasket.transform.position = NeddParrent.transform.position;
+            foodImageInBasket.transform.position = selectedButton.transform.position;
             foodImageInBasket.GetComponent<Image>().sprite = foodInfo.spriteFoodShadow;
             foodImageInBasket.transform.localScale = new Vector3(1f, 1f, 1f);
             foodImageInBasket.GetComponent<Image>().SetNativeSize();

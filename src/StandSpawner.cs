@@ -30,8 +30,8 @@ public class StandSpawner : MonoBehaviour {
         newStand.transform.localScale += Random.Range(-0.8f, 0.2f) * Vector3.right;
         newStand.transform.parent = transform;
 
-        GameObject newcoind = Instantiate(coinPrefab, new Vector3(posX, -2.7f, 0), Quaternion.identity);
-        newcoind.transform.SetParent(newStand.transform);
+        GameObject newCoin = Instantiate(coinPrefab, new Vector3(posX, -2.7f, 0), Quaternion.identity);
+        newCoin.transform.SetParent(newStand.transform);
 
         return newStand;
     }

@@ -314,8 +314,8 @@ public class TRoomsWardrobe : MonoBehaviour
 
 	public void SetFloor(TFloorType floorType)
 	{
-		var newSprite_floor = (Texture2D) Resources.Load("Rooms/Toilet/Floors/" + floorType.ToString());
-		var newSprite = Sprite.Create(newSprite_floor, new Rect(0f, 0f, newSprite_floor.width, newSprite_floor.height), new Vector2(0.5f,0.5f));
+		var texture = (Texture2D) Resources.Load("Rooms/Toilet/Floors/" + floorType.ToString());
+		var newSprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f,0.5f));
 		floor_toilet.sprite = newSprite;
 		currentFloorType = floorType;
 		
@@ -327,8 +327,8 @@ public class TRoomsWardrobe : MonoBehaviour
 	
 	public void SetFridge(ToiletType fridgeType)
 	{
-		var newSprite_floor = (Texture2D) Resources.Load("Rooms/Toilet/Toilets/" + fridgeType.ToString());
-		var newSprite = Sprite.Create(newSprite_floor, new Rect(0f, 0f, newSprite_floor.width, newSprite_floor.height), new Vector2(0.5f,0.5f));
+		var texture = (Texture2D) Resources.Load("Rooms/Toilet/Toilets/" + fridgeType.ToString());
+		var newSprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f,0.5f));
 		toilet_toilet.sprite = newSprite;
 		currentFridgeType = fridgeType;
 		
@@ -340,8 +340,8 @@ public class TRoomsWardrobe : MonoBehaviour
 	
 	public void SetWall(TWallType wallType)
 	{
-		var newSprite_floor = (Texture2D) Resources.Load("Rooms/Toilet/Walls/" + wallType.ToString());
-		var newSprite = Sprite.Create(newSprite_floor, new Rect(0f, 0f, newSprite_floor.width, newSprite_floor.height), new Vector2(0.5f,0.5f));
+		var texture = (Texture2D) Resources.Load("Rooms/Toilet/Walls/" + wallType.ToString());
+		var newSprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f,0.5f));
 		wall_toilet.sprite = newSprite;
 		currentWallType = wallType;
 		
@@ -353,8 +353,8 @@ public class TRoomsWardrobe : MonoBehaviour
 	
 	public void SetWindow(MachineType windowType)
 	{
-		var newSprite_floor = (Texture2D) Resources.Load("Rooms/Toilet/Machines/" + windowType.ToString());
-		var newSprite = Sprite.Create(newSprite_floor, new Rect(0f, 0f, newSprite_floor.width, newSprite_floor.height), new Vector2(0.5f,0.5f));
+		var texture = (Texture2D) Resources.Load("Rooms/Toilet/Machines/" + windowType.ToString());
+		var newSprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f,0.5f));
 		machine_toilet.sprite = newSprite;
 		currentWindowType = windowType;
 		
